@@ -1,0 +1,9 @@
+namespace Assets.Scripts {
+    /// <summary>
+    /// Singletons that attach and detach event handlers.
+    /// </summary>
+    interface ISubscribeSingleton {
+        void Subscribe();
+        void UnSubscribe();
+    }
+}

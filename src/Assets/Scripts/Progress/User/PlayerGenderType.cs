@@ -1,0 +1,11 @@
+using Assets.scripts.Constants;
+
+namespace Assets.Scripts.Progress.User {
+    /// <summary>
+    /// The player's chosen gender.
+    /// </summary>
+    public enum PlayerGenderType {
+        Male,
+        Female
+    }
+}

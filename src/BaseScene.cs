@@ -1,10 +1,6 @@
 using Assets.Scripts.Advertising;
-using Assets.Scripts.Load;
-using Assets.Scripts.Map.UserInterface;
-using Assets.Scripts.Map.Utils;
 using Assets.Scripts.Navigation;
 using Assets.Scripts.Navigation.Scenes;
-using Assets.Scripts.Settings;
 using UnityEngine;
 
 abstract class BaseScene : MonoBehaviour

@@ -1,4 +1,3 @@
-using DragonBones;
 
 /// <summary>
 /// Ids for the animation sound clips.

@@ -3,7 +3,6 @@ using Assets.Scripts.Game.UI.HudElements;
 using Assets.Scripts.Game.UI.HudElements.LevelTargetBars;
 using Assets.Scripts.Progress.User;
 using Assets.Scripts.UI.Managers;
-using Assets.Scripts.UI.Popups.PopupPauseSpace;
 
 using UnityEngine;
 

@@ -69,8 +69,8 @@ internal class PopupPause : PopupBase
 
     private void SetAvatar(PlayerGenderType type)
     {
-        // Any gender other than Boy shows the girl sprite.
-        if (type == PlayerGenderType.Boy)
+        // Any gender other than Male shows the girl sprite.
+        if (type == PlayerGenderType.Male)
         {
             PlayerSprite.spriteName = BoySpriteName;
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.scripts.Constants;
 using UnityEngine;
 
@@ -42,7 +43,8 @@ public static class Strings
     /// Being static readonly, this can only be assigned in a field initialiser or a static
     /// constructor of Strings.
     /// </summary>
-    internal static readonly Dictionary<GameCells, FloatPoint> UriResourceDictionaryCells;
+    internal static readonly Dictionary<GameCells, FloatPoint> UriResourceDictionaryCells =
+        Enumerable.Range(0, 64).ToDictionary(i => (GameCells)i, i => new FloatPoint(i / 8 - 3.5f, 0f, i % 8 - 3.5f));
 
     /// <summary>
     /// Keyed by GameRulesType, which carries the piece kind without its colour, so both colours
@@ -96,4 +98,23 @@ public static class Strings
     /// This is an auto-property, so it stays null until something assigns it.
     /// </summary>
     public static string HudStarAciveName { get; set; }
+
+    /// <summary>
+    /// HUD sprite names: one background per location, one computer avatar per level, and the
+    /// player's avatar by gender.
+    /// </summary>
+    public static string GetHudBackgroundSpriteName(int locationType)
+    {
+        return "hud_background_" + locationType;
+    }
+
+    public static string GetHudAIAvatarSpriteName(int levelNumber)
+    {
+        return "hud_ai_avatar_" + levelNumber;
+    }
+
+    public static string GetHudPlayerAvatarSpriteName(Assets.Scripts.Progress.User.PlayerGenderType gender)
+    {
+        return gender == Assets.Scripts.Progress.User.PlayerGenderType.Male ? "hud_avatar_boy" : "hud_avatar_girl";
+    }
 }

@@ -91,3 +91,45 @@ namespace Assets.scripts.Constants {
         White
     }
 }
+
+namespace Assets.scripts.Constants {
+    /// <summary>
+    /// The kind of a board object: the twelve pieces, a cell or the board.
+    /// </summary>
+    public enum GameTypeEnum {
+        None,
+        Undefined,
+        WhiteBishop,
+        WhiteKing,
+        WhiteKnight,
+        WhitePawn,
+        WhiteQueen,
+        WhiteRook,
+        BlackBishop,
+        BlackKing,
+        BlackKnight,
+        BlackPawn,
+        BlackQueen,
+        BlackRook,
+        ChessCell,
+        ChessBoard
+    }
+
+    /// <summary>
+    /// The messages shown over the board.
+    /// </summary>
+    public enum MessType {
+        Check,
+        CheckmateWin,
+        CheckmateLose,
+        Pat
+    }
+
+    /// <summary>
+    /// The direction a list scrolls in.
+    /// </summary>
+    public enum Orientation {
+        Horizontal,
+        Vertical
+    }
+}

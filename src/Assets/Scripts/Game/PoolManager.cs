@@ -18,13 +18,13 @@ namespace Assets.Scripts.Game
 
         #region Fields
 
-        private Dictionary<GameTypeEnum, GameObject> _storageOfBlackInstances;
+        private Dictionary<GameTypeEnum, UnityEngine.GameObject> _storageOfBlackInstances;
 
         #region Private Fields
 
-        private Dictionary<GameTypeEnum, GameObject> _storageOfInstances;
+        private Dictionary<GameTypeEnum, UnityEngine.GameObject> _storageOfInstances;
 
-        private Dictionary<GameTypeEnum, GameObject> _storageOfWhiteInstances;
+        private Dictionary<GameTypeEnum, UnityEngine.GameObject> _storageOfWhiteInstances;
 
         #endregion
 
@@ -53,7 +53,7 @@ namespace Assets.Scripts.Game
 
         #region Public Methods
 
-        public Dictionary<GameTypeEnum, GameObject> GetStorageOfInstances()
+        public Dictionary<GameTypeEnum, UnityEngine.GameObject> GetStorageOfInstances()
         {
             return _storageOfWhiteInstances;
         }
@@ -68,9 +68,9 @@ namespace Assets.Scripts.Game
 
         private void InitStorageDictionary()
         {
-            _storageOfWhiteInstances = new Dictionary<GameTypeEnum, GameObject>();
-            _storageOfBlackInstances = new Dictionary<GameTypeEnum, GameObject>();
-            _storageOfInstances = new Dictionary<GameTypeEnum, GameObject>();
+            _storageOfWhiteInstances = new Dictionary<GameTypeEnum, UnityEngine.GameObject>();
+            _storageOfBlackInstances = new Dictionary<GameTypeEnum, UnityEngine.GameObject>();
+            _storageOfInstances = new Dictionary<GameTypeEnum, UnityEngine.GameObject>();
 
             var whiteAndBlackColors = new GameTypeEnum[Strings.UriResourceDictionaryPiece.Count];
             Strings.UriResourceDictionaryPiece.Keys.CopyTo(whiteAndBlackColors, 0);
@@ -94,7 +94,7 @@ namespace Assets.Scripts.Game
             }
         }
 
-        public GameObject GetInstanceByType(GameTypeEnum objectTypeEnum)
+        public UnityEngine.GameObject GetInstanceByType(GameTypeEnum objectTypeEnum)
         {
             if (_storageOfInstances.ContainsKey(objectTypeEnum))
             {
@@ -107,7 +107,7 @@ namespace Assets.Scripts.Game
 
         private void LoadResource(GameTypeEnum objectTypeEnum)
         {
-            var item = Resources.Load(Strings.UriResourceDictionaryPiece[objectTypeEnum]) as GameObject;
+            var item = Resources.Load(Strings.UriResourceDictionaryPiece[objectTypeEnum]) as UnityEngine.GameObject;
             _storageOfInstances[objectTypeEnum] = item;
         }
 

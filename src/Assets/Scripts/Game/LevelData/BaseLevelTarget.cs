@@ -1,9 +1,6 @@
 namespace Assets.Scripts.Game.LevelData
 {
-    using Assets.Scripts.Events;
     using Assets.Scripts.Game.LevelTarget;
-    using Assets.Scripts.Game.Player;
-    using Assets.Scripts.Game.Score;
     using UnityEngine;
 
     /// <summary>

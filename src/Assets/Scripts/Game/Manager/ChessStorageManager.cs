@@ -1,6 +1,7 @@
 namespace Assets.Scripts.Game.Manager
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     using Assets.scripts.Constants;
     using Assets.Scripts.Game.GameObject;
@@ -38,6 +39,17 @@ namespace Assets.Scripts.Game.Manager
 
         public void AddChess(GameTypeEnum type, GameCells position)
         {
+            BaseGameObject figure;
+            _storage.AddGameObject(type, Strings.UriResourceDictionaryCells[position].GetVector3Point(), out figure);
+            AddoDictionary(position, figure);
+        }
+
+        /// <summary>
+        /// The cells where a figure of the type stands.
+        /// </summary>
+        public GameCells[] GetPositionsFigures(GameTypeEnum type)
+        {
+            return GameChessFigures.Where(f => f.Value != null && f.Value.ObjectType == type).Select(f => f.Key).ToArray();
         }
 
         public BaseGameObject GetChessFigures(GameCells position)

@@ -1,9 +1,7 @@
 using Assets.Scripts.Game.LevelData;
 using Assets.Scripts.Game.Manager;
-using Assets.Scripts.Localization;
 using Assets.Scripts.Server;
 using Assets.Scripts.UI.RootElements;
-using Assets.Scripts.UI.Views.Level;
 using UnityEngine;
 
 namespace Assets.Scripts.UI.Popups

@@ -1,7 +1,5 @@
 using Assets.Scripts.Game.Manager;
-using Assets.Scripts.Localization;
 using Assets.Scripts.UI.RootElements;
-using Assets.Scripts.UI.Views.Level;
 using UnityEngine;
 
 namespace Assets.Scripts.UI.Popups

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using Assets.scripts.Constants;
 using Assets.Scripts.Game.LevelTarget;
 using Assets.Scripts.Game.Manager;
-using Assets.Scripts.Localization;
 using Assets.Scripts.Navigation.Scenes.Game;
 using Assets.Scripts.UI.RootElements;
-using Assets.Scripts.UI.Views.Level;
-using Assets.Scripts.Utils;
 using UnityEngine;
 
 namespace Assets.Scripts.UI.Popups

@@ -1,9 +1,7 @@
 using Assets.Scripts.Advertising;
-using Assets.Scripts.Balance.Entity.Algorithm;
 using Assets.Scripts.Constants;
 using Assets.Scripts.Game.LevelData;
 using Assets.Scripts.Game.Manager;
-using Assets.Scripts.Logging;
 using Assets.Scripts.Navigation.Scenes.Riddles;
 using UnityEngine;
 

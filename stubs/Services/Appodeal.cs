@@ -67,10 +67,10 @@ namespace AppodealAds.Unity.Api
                 if (_banner == null)
                 {
                     _banner = new GameObject("AppodealBanner");
-                    _banner.AddComponent<UIRoot>();
+                    _banner.AddComponent<UILabel>().text = "Ad banner";
                     _banner.AddComponent<BoxCollider>();
                     _banner.AddComponent<BannerView>();
-                    Object.DontDestroyOnLoad(_banner);
+                    UnityEngine.Object.DontDestroyOnLoad(_banner);
                 }
                 if (_bannerListener != null)
                     _bannerListener.onBannerShown();

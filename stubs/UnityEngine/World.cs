@@ -181,14 +181,14 @@ namespace UnityEngine
                 return;
             }
             var go = obj as GameObject ?? component.gameObject;
-            var all = go.GetComponentsInChildren<Component>(true);
-            foreach (var c in all)
+            var subtree = go.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
+            foreach (var c in subtree.SelectMany(o => o.Components).ToList())
                 if (!c.IsDestroyed)
                     Dispose(c);
-            foreach (var child in go.GetComponentsInChildren<Transform>(true))
+            foreach (var child in subtree)
             {
-                child.gameObject.IsDestroyed = true;
-                Objects.Remove(child.gameObject);
+                child.IsDestroyed = true;
+                Objects.Remove(child);
             }
             go.transform.parent = null;
         }

@@ -35,7 +35,9 @@ namespace Player
             if (toggle != null)
                 parts.Add("toggle " + (toggle.value ? "[x]" : "[ ]"));
             var sprite = go.GetComponent<UISprite>();
-            if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName) && !PlainSprites.Contains(sprite.spriteName))
+            if (sprite != null && !sprite.enabled)
+                parts.Add("sprite hidden");
+            else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName) && !PlainSprites.Contains(sprite.spriteName))
                 parts.Add("sprite [" + sprite.spriteName + "]");
             var label = go.GetComponent<UILabel>();
             if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))

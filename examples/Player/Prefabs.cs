@@ -127,6 +127,7 @@ namespace Player
             Set(item, "_button", button);
             Set(item, "_titleButton", Child<UILabel>("_titleButton", button.gameObject));
             Fill(item);
+            Get<UISprite>(item, "_solvedSprite").spriteName = "solved";
             var stars = Get<UIStarListItem>(item, "starItem");
             Hide(Get<UISprite>(stars, "Star1"), Get<UISprite>(stars, "Star2"), Get<UISprite>(stars, "Star3"));
             return row;

@@ -22,6 +22,12 @@ namespace Player
             World.Out = output;
             Scenes.Register();
             World.Start("Splash");
+            Continue(input, output);
+        }
+
+        /// <summary>Reads and runs commands until the input ends.</summary>
+        public static void Continue(TextReader input, TextWriter output)
+        {
             string line;
             while ((line = input.ReadLine()) != null)
             {

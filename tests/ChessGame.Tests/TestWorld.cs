@@ -26,6 +26,13 @@ namespace ChessGame.Tests
         {
             Environment.SetEnvironmentVariable("PLAYER_DATA", DataFolder);
             Environment.SetEnvironmentVariable("PLAYER_ADS_NO_FILL", null);
+            Restart();
+        }
+
+        /// <summary>Quits the game and forgets everything but the data folder, as a new start of the app.</summary>
+        protected void Restart()
+        {
+            Output.GetStringBuilder().Clear();
             World.Reset();
             World.Out = Output;
             foreach (var type in new[] { typeof(AppSettings), typeof(LevelsStorage), typeof(UserStorage), typeof(Bootstraper), typeof(MatchManager) })

@@ -209,6 +209,9 @@ namespace ChessGame.Tests
             output = Then("drag SwipeManager -300 0\nshow\n");
             Assert.Contains("_PieceTitle: \"Queen\"", output);
             Assert.Equal(4, RulesManager.Instance.GetCurrentPosition());
+
+            output = Then("click BtnClose\nwait 1\nclick RulesBtn\nwait 1\nclick BtnNext\nshow\n");
+            Assert.Contains("BtnNext: button enabled, sprite hidden", output);
         }
 
         [Fact]

@@ -34,6 +34,8 @@ namespace Assets.Scripts.UI {
             base.InitUIHandlers();
             Commands.Add(UiElementButton.BtnPrevious.ToString(), new SimpleActionClickCommand(BtnPrevious));
             Commands.Add(UiElementButton.BtnNext.ToString(), new SimpleActionClickCommand(BtnNext));
+            // The manager outlives the scene, so it looks up this scene's buttons again.
+            Singleton<RulesManager>.Instance.Init();
             // It subscribes before the first draw so that later position changes also redraw. The
             // direct call fills the screen at once.
             Singleton<RulesManager>.Instance.ChangeCurrentPosition += ChangeRules;

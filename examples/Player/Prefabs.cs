@@ -93,8 +93,7 @@ namespace Player
             Set(loadOut, "BtnClose", Button("BtnClose", popup));
             Set(loadOut, "_nextLevel", Button("BtnPlay", popup));
             Fill(loadOut);
-            var stars = Fill(Node("UIStar", popup).AddComponent<UIStar>());
-            Hide(Get<UISprite>(stars, "Star1"), Get<UISprite>(stars, "Star2"), Get<UISprite>(stars, "Star3"));
+            Hide(Stars(Fill(Node("UIStar", popup).AddComponent<UIStar>())));
             return popup;
         }
 
@@ -119,6 +118,15 @@ namespace Player
             return popup;
         }
 
+        /// <summary>The three star sprites of a star view, named "star".</summary>
+        public static UISprite[] Stars(Component view)
+        {
+            var stars = new[] { "Star1", "Star2", "Star3" }.Select(n => Get<UISprite>(view, n)).ToArray();
+            foreach (var star in stars)
+                star.spriteName = "star";
+            return stars;
+        }
+
         private static GameObject LevelRow()
         {
             var row = Node("UITaskItemPlay");
@@ -128,8 +136,7 @@ namespace Player
             Set(item, "_titleButton", Child<UILabel>("_titleButton", button.gameObject));
             Fill(item);
             Get<UISprite>(item, "_solvedSprite").spriteName = "solved";
-            var stars = Get<UIStarListItem>(item, "starItem");
-            Hide(Get<UISprite>(stars, "Star1"), Get<UISprite>(stars, "Star2"), Get<UISprite>(stars, "Star3"));
+            Hide(Stars(Get<UIStarListItem>(item, "starItem")));
             return row;
         }
     }

@@ -94,7 +94,7 @@ namespace Player
         /// <summary>A scroll view: a clipping panel with a grid inside and the two arrows beside it.</summary>
         private static GameObject ListView(GameObject parent, float cellHeight, out GameObject grid, out GameObject arrowUp, out GameObject arrowDown)
         {
-            var scroll = Node("Scroll View", parent);
+            var scroll = Node("ScrollView", parent);
             scroll.AddComponent<UIPanel>().height = 600f;
             scroll.AddComponent<UIScrollView>();
             grid = Node("Grid", scroll);
@@ -157,7 +157,7 @@ namespace Player
 
             var scroll = ListView(root, 40f, out var grid, out _, out _);
             grid.AddComponent<UIMessageGrid>();
-            Fill(Node("UIStarGame", root).AddComponent<UIStarGame>());
+            Prefabs.Stars(Fill(Node("UIStarGame", root).AddComponent<UIStarGame>()));
         }
     }
 }

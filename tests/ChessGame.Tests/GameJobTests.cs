@@ -3,6 +3,7 @@ using Assets.scripts.Constants;
 using Assets.Scripts.Game.Manager;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.Progress.Levels;
+using Assets.Scripts.Progress.User;
 using Assets.Scripts.Rules;
 using Assets.Scripts.UI.Managers;
 using UnityEngine;
@@ -139,8 +140,11 @@ namespace ChessGame.Tests
             Assert.Equal(15, LevelsStorage.Instance.LevelsProgress[0].Score);
             Assert.Equal(3, LevelsStorage.Instance.LevelsProgress[0].Stars);
 
+            Assert.Equal(UserStorage.StartMovies + 18, UserStorage.Instance.Movies);
+
             output = Then("click BtnClose\nwait 1\nshow\n");
             Assert.Equal("Riddles", World.CurrentScene);
+            Assert.DoesNotContain("rewarded video", output);
             Assert.Contains("lt_1: button enabled\n  _titleButton: \"Play\"", output);
             Assert.Contains("HystoryProgress: \"1/5\"", output);
         }

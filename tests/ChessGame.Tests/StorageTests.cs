@@ -5,6 +5,7 @@ using Assets.scripts.Constants;
 using Assets.Scripts.GameData.Progress.Levels;
 using Assets.Scripts.Progress.Levels;
 using Assets.Scripts.Progress.User;
+using Assets.Scripts.Server;
 using Assets.Scripts.UserFileSystem;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,10 @@ namespace ChessGame.Tests
         public void LevelProgress_MergesBestOf_SavesAndOpensTheNextLevel()
         {
             var storage = LevelsStorage.Instance;
+            var signedIn = false;
+            FaceBookManager.Instance.CompleteAutorization += () => signedIn = true;
+            FaceBookManager.Instance.Login();
+            Assert.True(signedIn);
             var updates = 0;
             storage.UpdateLevel += () => updates++;
             Assert.False(storage.UpdateLevelProgress(0, new LevelProgress { Score = 0, Stars = 3 }));
@@ -57,6 +62,7 @@ namespace ChessGame.Tests
             Assert.Equal(1, storage.MaxOpenedLevel);
             Assert.Equal(2, updates);
             Assert.Equal(1500, PlayerPrefs.GetInt("UserScoreMax"));
+            Assert.Contains("[GameSparks] Player posted score 1500", Output.ToString());
 
             PlayerPrefs.Reload();
             ForgetInstance(typeof(LevelsStorage));

@@ -128,5 +128,20 @@ namespace ChessGame.Tests
             Assert.Equal(0, MatchManager.Instance.CountMove);
             Assert.Equal(GameTypeEnum.WhiteRook, ChessStorageManager.Instance.GetChessFigures(GameCells.D1).ObjectType);
         }
+    
+        [Fact]
+        public void Stalemate_ShowsPat_AndEndsTheLevelNotWon()
+        {
+            StartAtMenu();
+            var level = new LevelData { FEN = "7k/8/6K1/8/8/8/8/5Q2 w - - 0 1", PieceColor = 1, ChessChessStrength = 1, PlayerMove = 4, LevelNumber = 21, Title = "Stalemate" };
+            LevelManager.Instance.LevelListHystory.Insert(0, level);
+            LevelManager.Instance.GetLevel(21);
+            NavigationService.Navigate(new GameNavigationArgs(level));
+            var output = Then("wait 1\nclick F1\nclick F7\nwait 0.5\nshow\nwait 1\nshow\n");
+            Assert.Contains("text: \"Pat\"", output);
+            Assert.Contains("_title: \"You Lose\"", output);
+            Assert.Contains("[Analytics] FreeLevelFail22", output);
+            Assert.Equal(0, Assets.Scripts.Progress.Levels.LevelsStorage.Instance.LevelsProgress[21].Score);
+        }
     }
 }

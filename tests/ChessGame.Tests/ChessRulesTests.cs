@@ -14,19 +14,23 @@ namespace ChessGame.Tests
     /// <summary>The chess rules, the computer and the match that the levels rest on.</summary>
     public class ChessRulesTests : TestWorld
     {
-        private static bool Move(Board board, string move)
+        /// <summary>The legal moves between the two squares of a move such as "e2e4".</summary>
+        private static MoveStructs[] Legal(Board board, string move)
         {
             var from = Board.ParseSquare(move.Substring(0, 2));
             var to = Board.ParseSquare(move.Substring(2, 2));
-            var legal = board.GetLegalMoves().Where(m => m.From == from && m.To == to).ToList();
-            return legal.Count > 0 && board.MakeMove(legal[0]);
+            return board.GetLegalMoves().Where(m => m.From == from && m.To == to).ToArray();
+        }
+
+        private static bool Move(Board board, string move)
+        {
+            var legal = Legal(board, move);
+            return legal.Length > 0 && board.MakeMove(legal[0]);
         }
 
         private static bool IsLegal(Board board, string move)
         {
-            var from = Board.ParseSquare(move.Substring(0, 2));
-            var to = Board.ParseSquare(move.Substring(2, 2));
-            return board.GetLegalMoves().Any(m => m.From == from && m.To == to);
+            return Legal(board, move).Length > 0;
         }
 
         [Fact]

@@ -17,6 +17,13 @@ namespace Assets.Scripts.Game.Manager
     {
         private const string PieceLetters = "PNBRQK";
 
+        /// <summary>
+        /// The piece kinds of each colour in Board's order: pawn, knight, bishop, rook, queen, king.
+        /// </summary>
+        private static readonly GameTypeEnum[] WhitePieces = { GameTypeEnum.WhitePawn, GameTypeEnum.WhiteKnight, GameTypeEnum.WhiteBishop, GameTypeEnum.WhiteRook, GameTypeEnum.WhiteQueen, GameTypeEnum.WhiteKing };
+
+        private static readonly GameTypeEnum[] BlackPieces = { GameTypeEnum.BlackPawn, GameTypeEnum.BlackKnight, GameTypeEnum.BlackBishop, GameTypeEnum.BlackRook, GameTypeEnum.BlackQueen, GameTypeEnum.BlackKing };
+
         private static MatchManager _instance;
 
         private readonly Dictionary<int, MessageOnBoard> _moves = new Dictionary<int, MessageOnBoard>();
@@ -184,9 +191,7 @@ namespace Assets.Scripts.Game.Manager
                 return GameTypeEnum.None;
             }
 
-            var white = new[] { GameTypeEnum.WhitePawn, GameTypeEnum.WhiteKnight, GameTypeEnum.WhiteBishop, GameTypeEnum.WhiteRook, GameTypeEnum.WhiteQueen, GameTypeEnum.WhiteKing };
-            var black = new[] { GameTypeEnum.BlackPawn, GameTypeEnum.BlackKnight, GameTypeEnum.BlackBishop, GameTypeEnum.BlackRook, GameTypeEnum.BlackQueen, GameTypeEnum.BlackKing };
-            return color == Board.White ? white[kind] : black[kind];
+            return color == Board.White ? WhitePieces[kind] : BlackPieces[kind];
         }
 
         private void Play(MoveStructs move)

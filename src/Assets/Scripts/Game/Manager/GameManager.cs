@@ -51,7 +51,6 @@ namespace Assets.Scripts.Game.Manager
         {
             this.OnMatchQuit();
             this.LevelData = level;
-            this._matchNumber++;
             this._isGameOver = false;
             this._selectedCell = Board.Empty;
             this._camera = Camera.main;

@@ -1,5 +1,6 @@
-// The `show` command: the scene, the open popups, each active label, sprite, toggle and button, and in
-// the game the board as eight lines of piece letters (capitals white) with the camera's state.
+// The `show` command: the scene, the open popups, each active label, sprite, texture, toggle and
+// button, and in the game the board as eight lines of piece letters (capitals white) with the
+// camera's state.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -39,6 +40,9 @@ namespace Player
                 parts.Add("sprite hidden");
             else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName) && !PlainSprites.Contains(sprite.spriteName))
                 parts.Add("sprite [" + sprite.spriteName + "]");
+            var texture = go.GetComponent<UITexture>();
+            if (texture != null && texture.enabled)
+                parts.Add("texture " + (texture.mainTexture == null ? "none" : "[" + texture.mainTexture.name + "]"));
             var label = go.GetComponent<UILabel>();
             if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
                 parts.Add("\"" + label.text + "\"");

@@ -1,8 +1,11 @@
 // Stand-in for the Facebook SDK (Facebook.Unity), the sign-in service, not Facebook's code.
 // Init calls back initialised; a log-in signs in the user of the PLAYER_USER_ID / PLAYER_USER_NAME
-// settings and calls back; sharing and requests print what they would post.
+// settings and calls back; sharing and requests print what they would post; users' pictures are
+// blank placeholder PNGs of the size the picture address asks for.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using BigGustave;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -115,6 +118,22 @@ namespace Facebook.Unity
             World.Print("[Facebook] would send the request \"" + title + "\": " + message);
             if (callback != null)
                 callback(new Result());
+        }
+
+        /// <summary>
+        /// A user's picture at https://graph.facebook.com/ID/picture?…&amp;width=W&amp;height=H: a blank
+        /// placeholder PNG of that size; null for an address it can't read.
+        /// </summary>
+        internal static byte[] Picture(Uri address)
+        {
+            var path = address.AbsolutePath.Trim('/').Split('/');
+            var query = address.Query.TrimStart('?').Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]);
+            int width, height;
+            if (path.Length != 2 || path[1] != "picture" || !path[0].All(char.IsDigit)
+                || !query.ContainsKey("width") || !int.TryParse(query["width"], out width) || width < 1
+                || !query.ContainsKey("height") || !int.TryParse(query["height"], out height) || height < 1)
+                return null;
+            return PngBuilder.Create(width, height, false).Save();
         }
 
         private static string Setting(string name, string fallback)

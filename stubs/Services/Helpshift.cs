@@ -1,5 +1,7 @@
 // Stand-in for the Helpshift support-desk SDK (Helpshift), not Helpshift's code: it prints what it
-// would open and answers the unread count it holds, which is 0.
+// would open and answers the replies waiting for the user (setting PLAYER_SUPPORT_UNREAD, default 0),
+// which opening the conversation reads.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -10,6 +12,16 @@ namespace Helpshift
     {
         private static HelpshiftSdk _instance;
         private int _unread;
+
+        static HelpshiftSdk()
+        {
+            World.ResetHooks += () => _instance = null;
+        }
+
+        private HelpshiftSdk()
+        {
+            int.TryParse(Environment.GetEnvironmentVariable("PLAYER_SUPPORT_UNREAD"), out _unread);
+        }
 
         public static HelpshiftSdk getInstance()
         {
@@ -44,6 +56,7 @@ namespace Helpshift
         public void showConversation(Dictionary<string, object> configMap)
         {
             World.Print("[Helpshift] opens the conversation");
+            _unread = 0;
         }
 
         public int getNotificationCount(bool isAsync)

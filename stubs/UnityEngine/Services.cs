@@ -514,6 +514,13 @@ namespace UnityEngine
                 else
                     _error = "Couldn't open file " + path;
             }
+            else if (Uri.TryCreate(url, UriKind.Absolute, out var address) && address.Host == "graph.facebook.com")
+            {
+                // The sign-in stand-in serves users' pictures.
+                _bytes = Facebook.Unity.FB.Picture(address);
+                if (_bytes == null)
+                    _error = "404 Not Found";
+            }
             else
             {
                 _download = Client.GetByteArrayAsync(url);

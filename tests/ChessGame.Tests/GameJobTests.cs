@@ -41,8 +41,11 @@ namespace ChessGame.Tests
         [Fact]
         public void MenuLinks_DoWhatTheirScriptsSay_WithTheirAnalytics()
         {
+            System.Environment.SetEnvironmentVariable("PLAYER_SUPPORT_UNREAD", "2");
             StartAtMenu();
-            var output = Then("click YouTobe\nclick GooglePlay\nclick Support\nclick FaceBook\nclick FaceBook\nclick RulesBtn\nwait 1\n");
+            var output = Then("show\nclick YouTobe\nclick GooglePlay\nclick Support\nshow\nclick FaceBook\nclick FaceBook\nclick RulesBtn\nwait 1\n");
+            Assert.Contains("labelNotyfi: \"2\"", output);
+            Assert.Equal(1, output.Split("labelNotyfi").Length - 1);
             Assert.Contains("[Analytics] Start_YouTobe {MaxOpenLevel=0, MaxStartGame=0}", output);
             Assert.Contains("[Helpshift] opens FAQ 13", output);
             Assert.Contains("[Analytics] Start_RateIt", output);
@@ -219,7 +222,7 @@ namespace ChessGame.Tests
         }
 
         [Fact]
-        public void Leaderboard_ListsThePostedScore_AndInvitesFriends()
+        public void Leaderboard_ListsThePostedScore_WithAvatars_AndInvitesFriends()
         {
             SeedWonLevels(1);
             StartAtMenu();
@@ -228,7 +231,13 @@ namespace ChessGame.Tests
             StartAtMenu();
             var output = Then("click StatsBtn\nclick _btnFaceBook\nclick StatsBtn\nwait 1\nshow\nclick BtnInvite\n");
             Assert.Contains("Username: \"Player\"\n  UserScore: \"10\"".Replace("\n  ", "\n"), output);
+            Assert.Contains("avatar: texture [https://graph.facebook.com/1001/picture?type=square&width=200&height=200]", output);
             Assert.Contains("[Facebook] would send the request \"Invite your friend to join you\"", output);
+
+            Restart();
+            StartAtMenu();
+            output = Then("click StatsBtn\nclick _btnFaceBook\nclick StatsBtn\nwait 1\nshow\n");
+            Assert.Contains("avatar: texture [file://" + DataFolder + "/Library/Cashes/Cache/Avatars/1001.png]", output);
         }
 
         [Fact]

@@ -26,6 +26,7 @@ namespace ChessGame.Tests
         {
             Environment.SetEnvironmentVariable("PLAYER_DATA", DataFolder);
             Environment.SetEnvironmentVariable("PLAYER_ADS_NO_FILL", null);
+            Environment.SetEnvironmentVariable("PLAYER_SUPPORT_UNREAD", null);
             Restart();
         }
 

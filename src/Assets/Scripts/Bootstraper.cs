@@ -30,6 +30,7 @@ namespace Assets.Scripts
             // repeats all the steps.
             if (_isLoaded) return;
             Singleton<FaceBookManager>.Instance.Init();
+            Server.FacebookImageCacheManager.FacebookImageCacheManager.Instance.Initialize();
 
             LevelsStorage.Instance.Initialize();
             UserStorage.Instance.Initialize();

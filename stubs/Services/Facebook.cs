@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using BigGustave;
 using UnityEngine;
 
@@ -127,11 +128,11 @@ namespace Facebook.Unity
         internal static byte[] Picture(Uri address)
         {
             var path = address.AbsolutePath.Trim('/').Split('/');
-            var query = address.Query.TrimStart('?').Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]);
+            var query = HttpUtility.ParseQueryString(address.Query);
             int width, height;
             if (path.Length != 2 || path[1] != "picture" || !path[0].All(char.IsDigit)
-                || !query.ContainsKey("width") || !int.TryParse(query["width"], out width) || width < 1
-                || !query.ContainsKey("height") || !int.TryParse(query["height"], out height) || height < 1)
+                || !int.TryParse(query["width"], out width) || width < 1
+                || !int.TryParse(query["height"], out height) || height < 1)
                 return null;
             return PngBuilder.Create(width, height, false).Save();
         }

@@ -118,7 +118,7 @@ public class ObjectsStorage<T> : IObjectStorage<T>
             (baseObject.ObjectType != GameTypeEnum.BlackPawn) &&
             (baseObject.ObjectType != GameTypeEnum.BlackQueen) &&
             (baseObject.ObjectType != GameTypeEnum.BlackRook) &&
-            (baseObject.ObjectType != GameTypeEnum.Undefined) &&
+            (baseObject.ObjectType != GameTypeEnum.WhiteBishop) &&
             (baseObject.ObjectType != GameTypeEnum.WhiteKing) &&
             (baseObject.ObjectType != GameTypeEnum.WhiteKnight) &&
             (baseObject.ObjectType != GameTypeEnum.WhitePawn) &&

@@ -46,8 +46,8 @@ class PopupSettings : PopupBase
 
         Commands.Add(UiElementButton.FaceBook.ToString(), new SimpleActionClickCommand(OnLogin));
 
-        // This subscription on a long-lived manager is removed in Close, but not in
-        // CloseWithoutEventRaising.
+        // This subscription on a long-lived manager is removed in Close and, for every other way
+        // the popup goes, in OnDestroy.
         FaceBookManager.Instance.CompleteAutorization += SetVisibleButton;
 
         SetVisibleButton();
@@ -210,6 +210,7 @@ class PopupSettings : PopupBase
     }
     protected override void OnDestroy()
     {
+        FaceBookManager.Instance.CompleteAutorization -= SetVisibleButton;
         if (NavigationService.CurrentSceneType == SceneType.Game)
         {
             GameManager.Instance.SetActiveCamera(true);

@@ -95,7 +95,7 @@ public class UIRadioButton : HelpSubscribe
     {
         // Unity's overloaded == treats destroyed objects as null, so buttons already torn down are
         // skipped.
-        foreach (var button in buttons.Where((UISprite button) => button.gameObject != null))
+        foreach (var button in buttons.Where((UISprite button) => button != null))
             UIEventListener.Get(button.gameObject).onClick -= OnCheckListner;
     }
 }

@@ -369,9 +369,11 @@ namespace UnityEngine
         /// <summary>A fresh world for tests: every object destroyed, nothing pending, settings re-read.</summary>
         public static void Reset()
         {
-            foreach (var go in Objects.ToList())
-                if (!go.IsDestroyed && go.transform.parent == null)
-                    DestroyNow(go);
+            // An OnDestroy may make a new object (a singleton asked for); it goes too, in a later pass.
+            for (var pass = 0; pass < 10 && Objects.Any(go => !go.IsDestroyed && go.transform.parent == null); pass++)
+                foreach (var go in Objects.ToList())
+                    if (!go.IsDestroyed && go.transform.parent == null)
+                        DestroyNow(go);
             Objects.Clear();
             Behaviours.Clear();
             PendingAwake.Clear();

@@ -1,11 +1,15 @@
 using System.Linq;
 using Assets.scripts.Constants;
+using Assets.Scripts.Game;
+using Assets.Scripts.Game.GameObject;
 using Assets.Scripts.Game.Manager;
 using Assets.Scripts.Game.Managers;
 using Assets.Scripts.Progress.Levels;
 using Assets.Scripts.Progress.User;
+using Assets.Scripts.Navigation.Scenes.Game;
 using Assets.Scripts.Rules;
 using Assets.Scripts.UI.Managers;
+using GameSparks;
 using UnityEngine;
 using Xunit;
 
@@ -106,6 +110,9 @@ namespace ChessGame.Tests
             Assert.DoesNotContain("_title: \"Legall's Mate\"", output);
             Assert.Contains("popups: none", output.Substring(output.LastIndexOf("> show")));
             Assert.Equal(1, PlayerPrefs.GetInt("CountPage"));
+
+            output = Then("click Other\ndrag ScrollView 0 300\nshow\n");
+            Assert.Contains("ArrowDown: sprite [arrow_down]", output);
         }
 
         [Fact]
@@ -144,12 +151,28 @@ namespace ChessGame.Tests
             Assert.Equal(3, LevelsStorage.Instance.LevelsProgress[0].Stars);
 
             Assert.Equal(UserStorage.StartMovies + 18, UserStorage.Instance.Movies);
+            Assert.Equal(12, PoolManager.Instance.GetStorageOfInstances().Count);
+            Assert.Equal(0, ((ObjectsStorage<BaseGameObject>)ObjectsStorage<BaseGameObject>.Instance).GetCount());
 
             output = Then("click BtnClose\nwait 1\nshow\n");
             Assert.Equal("Riddles", World.CurrentScene);
             Assert.DoesNotContain("rewarded video", output);
             Assert.Contains("lt_1: button enabled\n  _titleButton: \"Play\"", output);
             Assert.Contains("HystoryProgress: \"1/5\"", output);
+
+            Restart();
+            UserStorage.Instance.Initialize();
+            Assert.Equal(UserStorage.StartMovies + 18, UserStorage.Instance.Movies);
+        }
+
+        [Fact]
+        public void Game_OpenedWithoutALevel_PlaysTheFirstLevel()
+        {
+            StartAtMenu();
+            NavigationService.Navigate(new GameNavigationArgs());
+            var output = Then("wait 1\nshow\nclick C4\nclick F7\nwait 1\nclick C3\nclick D5\nwait 2\nshow\n");
+            Assert.Contains("Title: \"Legall's Mate\"", output);
+            Assert.Contains("_title: \"You Win\"", output);
         }
 
         [Fact]
@@ -235,9 +258,14 @@ namespace ChessGame.Tests
             Assert.Contains("[Facebook] would send the request \"Invite your friend to join you\"", output);
 
             Restart();
+            var players = GameServer.Load();
+            for (var i = 1; i <= 8; i++)
+                players["90" + i] = new GameServer.Player { Name = "Friend" + i, Score = i };
+            GameServer.Store(players);
             StartAtMenu();
             output = Then("click StatsBtn\nclick _btnFaceBook\nclick StatsBtn\nwait 1\nshow\n");
             Assert.Contains("avatar: texture [file://" + DataFolder + "/Library/Cashes/Cache/Avatars/1001.png]", output);
+            Assert.Contains("ArrowDown: sprite [arrow_down]", output);
         }
 
         [Fact]

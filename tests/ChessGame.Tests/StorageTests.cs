@@ -82,8 +82,28 @@ namespace ChessGame.Tests
             user.EnergyRestoringStartTime = DateTime.MinValue;
             user.Energy = 3;
             Assert.True(DateTime.Now - user.EnergyRestoringStartTime < TimeSpan.FromMinutes(1));
+            var started = user.EnergyRestoringStartTime = new DateTime(2026, 12, 13, 10, 0, 0);
+            user.Movies = 5;
+            user.Movies = 4;
+            Assert.Equal(started, user.EnergyRestoringStartTime);
             user.RestoreEnergy(4);
             Assert.Equal(UserStorage.MaxEnergy, user.Energy);
+
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                user.EnergyRestoringStartTime = started;
+                user.Save();
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                ForgetInstance(typeof(UserStorage));
+                UserStorage.Instance.Initialize();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(started, UserStorage.Instance.EnergyRestoringStartTime);
         }
 
         [Fact]

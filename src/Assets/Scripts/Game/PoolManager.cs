@@ -55,7 +55,7 @@ namespace Assets.Scripts.Game
 
         public Dictionary<GameTypeEnum, UnityEngine.GameObject> GetStorageOfInstances()
         {
-            return _storageOfWhiteInstances;
+            return _storageOfInstances;
         }
 
         public void DestroyInstance()
@@ -75,7 +75,7 @@ namespace Assets.Scripts.Game
             var whiteAndBlackColors = new GameTypeEnum[Strings.UriResourceDictionaryPiece.Count];
             Strings.UriResourceDictionaryPiece.Keys.CopyTo(whiteAndBlackColors, 0);
 
-            var filtered = Array.FindAll(whiteAndBlackColors, o => o == GameTypeEnum.Undefined ||
+            var filtered = Array.FindAll(whiteAndBlackColors, o => o == GameTypeEnum.WhiteBishop ||
                 o == GameTypeEnum.WhiteKing ||
                 o == GameTypeEnum.WhiteKnight ||
                 o == GameTypeEnum.WhitePawn ||

@@ -57,23 +57,28 @@ namespace Assets.Scripts.HelpShift
 
         public void showFAQs()
         {
-            // The FAQ screen and the conversation screen both receive the shared ConfigMap.
-            _help.showFAQs(ConfigMap);
+            // The FAQ screen and the conversation screen both receive the shared ConfigMap. Without
+            // an SDK instance the screens are not opened.
+            if (_help != null)
+                _help.showFAQs(ConfigMap);
         }
 
         public void showFAQSection(string id)
         {
-            _help.showFAQSection(id);
+            if (_help != null)
+                _help.showFAQSection(id);
         }
 
         public void showSingleFAQ(string id)
         {
-            _help.showSingleFAQ(id);
+            if (_help != null)
+                _help.showSingleFAQ(id);
         }
 
         public void showConversation()
         {
-            _help.showConversation(ConfigMap);
+            if (_help != null)
+                _help.showConversation(ConfigMap);
         }
 
         public void sendRegistrationInFB()
@@ -82,7 +87,7 @@ namespace Assets.Scripts.HelpShift
 
         public int getNotificationCount(bool value)
         {
-            return _help.getNotificationCount(false);
+            return _help != null ? _help.getNotificationCount(false) : 0;
         }
 
         public void SetMetadata()

@@ -33,8 +33,9 @@ namespace Assets.Scripts.Server
         private void GetLeaderBoard()
         {
             // The list is replaced before the request is sent. Readers see an empty list until the
-            // response arrives, and the previous entries are dropped.
-            LeaderBoard = new List<GameSparkUser>();
+            // response arrives, and the previous entries are dropped. Each response fills only the
+            // list made for its own request.
+            var leaderBoard = LeaderBoard = new List<GameSparkUser>();
             new LeaderboardDataRequest()
                 .SetLeaderboardShortCode("highScoreLeaderboard")
                 .SetEntryCount(20)
@@ -55,7 +56,7 @@ namespace Assets.Scripts.Server
                         var score = userInfo.GetNumberValue("score");
                         if (score != null)
                             user.UserScore = (int)score;
-                        LeaderBoard.Add(user);
+                        leaderBoard.Add(user);
                     }
                     // This is raised once per response and only after every entry has been added,
                     // so handlers can read LeaderBoard in full.

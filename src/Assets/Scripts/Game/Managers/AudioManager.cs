@@ -178,7 +178,7 @@ namespace Assets.Scripts.Game.Managers
         /// </summary>
         private void InitAudioClips()
         {
-            this.SoundMenu = Resources.Load<AudioClip>("Sounds/Menu/LQ Menu Music.wav");
+            this.SoundMenu = Resources.Load<AudioClip>("Sounds/Menu/LQ Menu Music");
         }
 
         /// <summary>
@@ -238,8 +238,11 @@ namespace Assets.Scripts.Game.Managers
                 return false;
             }
 
-            // Unlike PlaySound, this does not consult IsSoundOn.
-            this._soundAudioSource.PlayOneShot(clip);
+            // Like PlaySound, this plays only while the sound is on.
+            if (this.IsSoundOn)
+            {
+                this._soundAudioSource.PlayOneShot(clip);
+            }
             return true;
         }
 
@@ -344,14 +347,13 @@ namespace Assets.Scripts.Game.Managers
         /// </summary>
         public void PauseBackgroundMusic(bool pause)
         {
-            // While music is off the request is dropped, and _bgMusicPaused keeps its previous
-            // value.
+            // The paused state is kept even while music is off; only the source is left alone then.
+            this._bgMusicPaused = pause;
+
             if (!this.IsMusicOn)
             {
                 return;
             }
-
-            this._bgMusicPaused = pause;
 
             if (pause)
             {

@@ -45,9 +45,9 @@ namespace Assets.Scripts.Map.Constants
             switch (prefabName)
             {
                 case TypeEffect.IconGlow:
-                    // The glow is instantiated on the first call and then reused, so every caller
-                    // gets the same object.
-                    return IconGlow ?? (IconGlow = Object.Instantiate(Resources.Load(PathEffect[TypeEffect.IconGlow])) as GameObject);
+                    // The glow is instantiated on the first call and then reused while it lives, so
+                    // every caller gets the same object; a destroyed glow is made again.
+                    return IconGlow != null ? IconGlow : (IconGlow = Object.Instantiate(Resources.Load(PathEffect[TypeEffect.IconGlow])) as GameObject);
             }
             // Effect types without a case return null.
             return null;

@@ -96,8 +96,6 @@ namespace Assets.Scripts.Progress.User
                 // break if value greater than max movies and set max value
                 value = Math.Min(value, MaxMovies);
 
-                UpdateEnergyRestoringTime(_movies, value);
-
                 _movies = value;
                 OnMoviesChanged();
             }
@@ -259,6 +257,10 @@ namespace Assets.Scripts.Progress.User
                 // The loaded value is taken as stored, without the MaxEnergy cap.
                 _energy = PlayerPrefs.GetInt("energy");
             }
+            if (PlayerPrefs.HasKey("movies"))
+            {
+                _movies = PlayerPrefs.GetInt("movies");
+            }
             if (PlayerPrefs.HasKey("Gender"))
             {
                 _gender = (PlayerGenderType)PlayerPrefs.GetInt("Gender");
@@ -273,7 +275,7 @@ namespace Assets.Scripts.Progress.User
                 // FormatException.
                 _energyRestoringStartTime = DateTime.Parse(
                     PlayerPrefs.GetString("energy_time"),
-                    NumberFormatInfo.InvariantInfo);
+                    CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -283,11 +285,12 @@ namespace Assets.Scripts.Progress.User
         public void Save()
         {
             PlayerPrefs.SetInt("energy", Energy);
+            PlayerPrefs.SetInt("movies", Movies);
             PlayerPrefs.SetInt("Gender", Convert.ToInt32(Gender));
             PlayerPrefs.SetString("NickName", UserName);
             // The time is written in invariant format so Load parses it the same way in any device
             // locale.
-            PlayerPrefs.SetString("energy_time", EnergyRestoringStartTime.ToString(NumberFormatInfo.InvariantInfo));
+            PlayerPrefs.SetString("energy_time", EnergyRestoringStartTime.ToString(CultureInfo.InvariantCulture));
         }
 
         #endregion
@@ -350,6 +353,7 @@ namespace Assets.Scripts.Progress.User
 
             // Level moves are added to the pool, which the setter caps at 500.
             Movies += result.GetMoves();
+            Save();
         }
 
         #endregion

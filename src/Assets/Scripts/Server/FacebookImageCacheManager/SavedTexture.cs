@@ -81,7 +81,7 @@ namespace Assets.Scripts.Server.FacebookImageCacheManager
                     }
                     // Also shown on a MeshRenderer, which is added if missing.
                     mr.material.mainTexture = www.texture;
-                    _texture = www.texture;
+                    _texture = mr.material.mainTexture;
 
                     if (NeedSaveInStorage)
                     {
@@ -117,6 +117,7 @@ namespace Assets.Scripts.Server.FacebookImageCacheManager
             if (attemptNum >= _attemptsCount)
             {
                 OnError();
+                Destroy(gameObject);
             }
         }
 

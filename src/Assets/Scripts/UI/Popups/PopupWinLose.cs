@@ -65,21 +65,22 @@ namespace Assets.Scripts.UI.Popups
             if (isWin)
             {
                 // Analytics level numbers are one-based: LevelNumber 0 is reported as level 1.
-                AnalyticsManager.Instance.FreeLevelComplete(level.LevelNumber + 1);
+                if (level != null)
+                    AnalyticsManager.Instance.FreeLevelComplete(level.LevelNumber + 1);
                 piceWhiteToColor = Strings.PieceWhiteSprite;
                 _title.text = "You Win";
                 _title.gradientBottom = Color.green;
             }
             else
             {
-                AnalyticsManager.Instance.FreeLevelFail(level.LevelNumber + 1);
+                if (level != null)
+                    AnalyticsManager.Instance.FreeLevelFail(level.LevelNumber + 1);
                 piceWhiteToColor = Strings.PieceBlackSprite;
                 _title.text = "You Lose";
                 _title.gradientBottom = Color.red;
             }
 
-            // The null check comes after level.LevelNumber is already read above, so it only
-            // guards the two labels below.
+            // Without a current play level there is nothing to report or show about it.
             if (level == null)
                 return;
             _players.text = level.Players;

@@ -13,12 +13,11 @@ namespace Assets.Scripts.UI.Popups
         {
             // Subscribe before the first fill so a list completed later is also added.
             GameSparkManager.Instance.CompleteScoreList += InstanceOnCompleteScoreList;
-            // The arrows are decided from the child count before the fill below, so they reflect
-            // only rows already in the grid.
+            InstanceOnCompleteScoreList();
+            // The arrows and scrolling are enabled only when more than 8 rows exist, counted after
+            // the fill.
             ArrowUp.SetActive(_grid.GetChildList().Count > 8);
             ArrowDown.SetActive(_grid.GetChildList().Count > 8);
-            InstanceOnCompleteScoreList();
-            // Scrolling is enabled only when more than 8 rows exist, counted after the fill.
             GetComponentInParent<UIScrollView>().enabled = (_grid.GetChildList().Count > 8);
         }
 

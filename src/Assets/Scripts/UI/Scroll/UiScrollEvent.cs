@@ -69,6 +69,8 @@ namespace Assets.Scripts.UI.Scroll
 
         private void scroll()
         {
+            // The sizes are taken again, since the rows shown may have changed since Awake.
+            Init();
             if (_orientation == Orientation.Vertical)
             {
                 _panelDown = Math.Abs(GetComponent<UIPanel>().clipOffset.y);
@@ -76,7 +78,8 @@ namespace Assets.Scripts.UI.Scroll
                 arrowDown.enabled = _panelDown > _scrollDelta - _sizeNoScroll ? false : true;
 
                 _panelUp = GetComponent<UIPanel>().clipOffset.y;
-                // The tests below then override the result just computed on the line above.
+                // At the top the tests below show the down arrow; further down it keeps the bottom
+                // check above.
                 if (_panelUp > 0)
                 {
                     arrowUp.enabled = false;
@@ -85,7 +88,7 @@ namespace Assets.Scripts.UI.Scroll
                 else if (Math.Abs(_panelUp) > _sizeNoScroll)
                 {
                     arrowUp.enabled = true;
-                    arrowDown.enabled = false;
+                    arrowDown.enabled = _panelDown <= _scrollDelta - _sizeNoScroll;
                 }
                 else
                 {

@@ -32,7 +32,7 @@ namespace Assets.Scripts.Navigation.Scenes.Game
             
             var levelData = args as GameNavigationArgs;
             _level = LevelLoader.LoadLevel(0);
-            if (levelData != null)
+            if (levelData != null && levelData.LevelData != null)
             {
                 _level = levelData.LevelData;
             }

@@ -2,78 +2,28 @@ using UnityEngine;
 
 namespace Assets.Scripts.Game.UI.HudElements.LevelTargetBars
 {
-    public class BossFightLevelTargetBar : LevelTargetBar
+    public abstract class LevelTargetBar : MonoBehaviour
     {
-        #region Constants
+        #region Fields
 
-        private const int _targetBossAmount = 1;
-        private const string _progressTextPattern = "{0}/{1}";
+        protected UISlider _slider;
 
         #endregion
 
-        #region Fields
+        #region MonoBehaviour Methods
 
-        [SerializeField]
-        private UILabel _progress;
+        private void Awake()
+        {
+            _slider = gameObject.GetComponent<UISlider>();
+        }
 
         #endregion
 
         #region Functions
 
-        public void UpdateProgressBarView(int currentBossAmount)
+        public virtual void UpdateProgressBarSlider(float value)
         {
-            _progress.text = string.Format(_progressTextPattern, currentBossAmount, _targetBossAmount);
-            float value = (float)currentBossAmount / _targetBossAmount;
-            UpdateProgressBarSlider(value);
-        }
-
-        #endregion
-    }
-
-    public class CollectItemView : MonoBehaviour
-    {
-        #region Fields
-
-        [SerializeField]
-        private UILabel _countLabel;
-        
-        [SerializeField]
-        private UISprite _itemIcon;
-
-        [SerializeField]
-        private UISprite _checkSprite;
-
-        private int _amount;
-
-        #endregion
-
-        #region Properties
-
-        public int Amount
-        {
-            get
-            {
-                return _amount;
-            }
-
-            set
-            {
-                _amount = value;
-                _countLabel.text = _amount.ToString(System.Globalization.NumberFormatInfo.InvariantInfo);
-                if (_amount == 0)
-                {
-                    _checkSprite.gameObject.SetActive(true);
-                    _countLabel.gameObject.SetActive(false);
-                }
-            }
-        }
-
-        public bool IsCollected
-        {
-            get
-            {
-                return _amount <= 0;
-            }
+            _slider.value = value;
         }
 
         #endregion

@@ -25,9 +25,9 @@ public class UIMessageGrid : HelpSubscribe
     public override void Subscribe()
     {
         MatchManager.Instance.EventMovePiece += AddMessage;
-        MatchManager.Instance.EnentCheckMove += AddCheck;
-        MatchManager.Instance.EnentCheckmateMove += AddCheckMat;
-        MatchManager.Instance.EnentTakeBackMove += RemoveLastMessage;
+        MatchManager.Instance.EventCheckMove += AddCheck;
+        MatchManager.Instance.EventCheckmateMove += AddCheckMat;
+        MatchManager.Instance.EventTakeBackMove += RemoveLastMessage;
         UIManager.Instance.PopupOpened += SetView;
         UIManager.Instance.PopupClosed += SetView;
     }
@@ -53,9 +53,9 @@ public class UIMessageGrid : HelpSubscribe
     public override void Unsubscribe()
     {
         MatchManager.Instance.EventMovePiece -= AddMessage;
-        MatchManager.Instance.EnentTakeBackMove -= RemoveLastMessage;
-        MatchManager.Instance.EnentCheckMove -= AddCheck;
-        MatchManager.Instance.EnentCheckmateMove -= AddCheckMat;
+        MatchManager.Instance.EventTakeBackMove -= RemoveLastMessage;
+        MatchManager.Instance.EventCheckMove -= AddCheck;
+        MatchManager.Instance.EventCheckmateMove -= AddCheckMat;
         UIManager.Instance.PopupOpened -= SetView;
         UIManager.Instance.PopupClosed -= SetView;
     }

@@ -67,7 +67,7 @@ namespace Assets.Scripts.UI
             Commands.Add(BtnRotation.name, new SimpleActionClickCommand(OnRotation));
             Commands.Add(BtnSettings.name, new SimpleActionClickCommand(OnSettings));
             MatchManager.Instance.EventMovePiece += ChangeState;
-            MatchManager.Instance.EnentTakeBackMove += ChangeState;
+            MatchManager.Instance.EventTakeBackMove += ChangeState;
             // Hidden until the first move; ChangeState then shows it until it has been used once.
             BtnReStep.gameObject.SetActive(false);
         }

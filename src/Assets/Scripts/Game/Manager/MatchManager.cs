@@ -39,11 +39,11 @@ namespace Assets.Scripts.Game.Manager
 
         public event Action EventMovePiece;
 
-        public event Action EnentCheckMove;
+        public event Action EventCheckMove;
 
-        public event Action EnentCheckmateMove;
+        public event Action EventCheckmateMove;
 
-        public event Action EnentTakeBackMove;
+        public event Action EventTakeBackMove;
 
         /// <summary>
         /// Moves the player has made.
@@ -169,7 +169,7 @@ namespace Assets.Scripts.Game.Manager
 
             this.UndoLast();
             this.Status = this._board.GetStatus();
-            Raise(this.EnentTakeBackMove);
+            Raise(this.EventTakeBackMove);
             return true;
         }
 
@@ -217,11 +217,11 @@ namespace Assets.Scripts.Game.Manager
             Raise(this.EventMovePiece);
             if (this.Status == GameStatus.Check)
             {
-                Raise(this.EnentCheckMove);
+                Raise(this.EventCheckMove);
             }
             else if (this.Status == GameStatus.Checkmate)
             {
-                Raise(this.EnentCheckmateMove);
+                Raise(this.EventCheckmateMove);
             }
         }
 

@@ -114,7 +114,7 @@ namespace ChessGame.Tests
         {
             StartAtMenu();
             AppSettings.Instance.GameRulesType = GameRulesType.Knight;
-            var level = new LevelData { FEN = "8/4P1k1/8/8/8/8/8/4K3 w - - 0 1", PieceColor = 1, ChessChessStrength = 1, PlayerMove = 4, Title = "Promotion" };
+            var level = new LevelData { FEN = "8/4P1k1/8/8/8/8/8/4K3 w - - 0 1", PieceColor = 1, ChessStrength = 1, PlayerMove = 4, Title = "Promotion" };
             NavigationService.Navigate(new GameNavigationArgs(level));
             Then("wait 1\nclick E7\nclick E8\n");
             Assert.Equal("e7-e8=N", MatchManager.Instance.GetAllEveryBodyMove()[1].Move);
@@ -126,7 +126,7 @@ namespace ChessGame.Tests
         public void Board_TapsOtherThanAnOwnPieceThenALegalTarget_AreIgnored()
         {
             StartAtMenu();
-            var level = new LevelData { FEN = "6k1/5ppp/8/8/8/8/5PPP/3R2K1 w - - 0 1", PieceColor = 1, ChessChessStrength = 1, PlayerMove = 4 };
+            var level = new LevelData { FEN = "6k1/5ppp/8/8/8/8/5PPP/3R2K1 w - - 0 1", PieceColor = 1, ChessStrength = 1, PlayerMove = 4 };
             NavigationService.Navigate(new GameNavigationArgs(level));
             Then("wait 1\nclick D8\nclick G8\nclick F7\nclick D1\nclick E2\nclick G1\nclick G2\n");
             Assert.Equal(0, MatchManager.Instance.CountMove);
@@ -137,7 +137,7 @@ namespace ChessGame.Tests
         public void Stalemate_ShowsPat_AndEndsTheLevelNotWon()
         {
             StartAtMenu();
-            var level = new LevelData { FEN = "7k/8/6K1/8/8/8/8/5Q2 w - - 0 1", PieceColor = 1, ChessChessStrength = 1, PlayerMove = 4, LevelNumber = 21, Title = "Stalemate" };
+            var level = new LevelData { FEN = "7k/8/6K1/8/8/8/8/5Q2 w - - 0 1", PieceColor = 1, ChessStrength = 1, PlayerMove = 4, LevelNumber = 21, Title = "Stalemate" };
             LevelManager.Instance.LevelListHystory.Insert(0, level);
             LevelManager.Instance.GetLevel(21);
             NavigationService.Navigate(new GameNavigationArgs(level));

@@ -44,7 +44,7 @@ namespace ChessGame.Tests
                 var level = LevelLoader.LoadLevel(i);
                 Assert.Equal(i, level.LevelNumber);
                 Assert.NotEqual(LevelTargetEnum.Undefined, level.LevelType);
-                Assert.InRange(level.ChessChessStrength, 1, 4);
+                Assert.InRange(level.ChessStrength, 1, 4);
                 Assert.True(level.Stars[2] < level.Stars[1] && level.Stars[1] < level.Stars[0], level.Title);
                 Assert.False(string.IsNullOrEmpty(level.Title + level.Description + level.Players));
                 var board = new Board(level.FEN);

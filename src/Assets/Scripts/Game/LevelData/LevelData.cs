@@ -68,10 +68,10 @@ namespace Assets.Scripts.Game.LevelData
         public string Players { get; set; }
 
         /// <summary>
-        /// Gets or sets the chess chess strength.
+        /// Gets or sets the chess strength.
         /// </summary>
-        /// <value>The chess chess strength.</value>
-        public int ChessChessStrength { get; set; }
+        /// <value>The chess strength.</value>
+        public int ChessStrength { get; set; }
 
         /// <summary>
         /// Gets or sets the stars.

@@ -84,9 +84,9 @@ namespace Assets.Scripts.Game.LevelData
                     case "TimeToGame":
                         levelData.TimeToGame = XmlConvert.ToInt32(xmlReader.Value);
                         break;
-                    // The TimeToStrength attribute fills ChessChessStrength.
+                    // The TimeToStrength attribute fills ChessStrength.
                     case "TimeToStrength":
-                        levelData.ChessChessStrength = XmlConvert.ToInt32(xmlReader.Value);
+                        levelData.ChessStrength = XmlConvert.ToInt32(xmlReader.Value);
                         break;
                     case "PieceColor":
                         levelData.PieceColor = XmlConvert.ToInt32(xmlReader.Value);

@@ -69,11 +69,11 @@ namespace Assets.Scripts.Game.LevelData
                     {
                         // Multiplication binds first: CountMove 12, PlayerMove 20 and strength 3
                         // give 12 + 60 = 72.
-                        this._score = MatchManager.Instance.CountMove + this._levelData.PlayerMove * this._levelData.ChessChessStrength;
+                        this._score = MatchManager.Instance.CountMove + this._levelData.PlayerMove * this._levelData.ChessStrength;
                     }
                     else
                     {
-                        this._score = MatchManager.Instance.CountMove * this._levelData.ChessChessStrength;
+                        this._score = MatchManager.Instance.CountMove * this._levelData.ChessStrength;
                     }
 
                     break;

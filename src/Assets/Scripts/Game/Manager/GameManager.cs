@@ -54,7 +54,7 @@ namespace Assets.Scripts.Game.Manager
             this._isGameOver = false;
             this._selectedCell = Board.Empty;
             this._camera = Camera.main;
-            MatchManager.Instance.StartMatch(level.FEN, level.PieceColor, level.ChessChessStrength);
+            MatchManager.Instance.StartMatch(level.FEN, level.PieceColor, level.ChessStrength);
 
             this._board = (UnityEngine.GameObject)Instantiate(Resources.Load(Strings.UriResourceDictionaryOtherObject[GameTypeEnum.ChessBoard]));
             var cellPrefab = Resources.Load(Strings.UriResourceDictionaryOtherObject[GameTypeEnum.ChessCell]);

@@ -110,7 +110,7 @@ namespace Assets.Scripts.UI.Popups
             _description.text = data.Description;
             // The chess strength value is cast to a rule type and looked up in the sprite map; a
             // value with no entry throws KeyNotFoundException.
-            _level.spriteName = dic[(GameRulesType)data.ChessChessStrength];
+            _level.spriteName = dic[(GameRulesType)data.ChessStrength];
         }
 
 		#endregion

@@ -150,7 +150,7 @@ namespace ChessGame.Tests
             Assert.Equal(15, LevelsStorage.Instance.LevelsProgress[0].Score);
             Assert.Equal(3, LevelsStorage.Instance.LevelsProgress[0].Stars);
 
-            Assert.Equal(UserStorage.StartMovies + 18, UserStorage.Instance.Movies);
+            Assert.Equal(UserStorage.StartMoves + 18, UserStorage.Instance.Moves);
             Assert.Equal(12, PoolManager.Instance.GetStorageOfInstances().Count);
             Assert.Equal(0, ((ObjectsStorage<BaseGameObject>)ObjectsStorage<BaseGameObject>.Instance).GetCount());
 
@@ -162,7 +162,7 @@ namespace ChessGame.Tests
 
             Restart();
             UserStorage.Instance.Initialize();
-            Assert.Equal(UserStorage.StartMovies + 18, UserStorage.Instance.Movies);
+            Assert.Equal(UserStorage.StartMoves + 18, UserStorage.Instance.Moves);
         }
 
         [Fact]

@@ -77,14 +77,14 @@ namespace ChessGame.Tests
             var user = UserStorage.Instance;
             user.Energy = 9;
             Assert.Equal(UserStorage.MaxEnergy, user.Energy);
-            user.Movies = 900;
-            Assert.Equal(UserStorage.MaxMovies, user.Movies);
+            user.Moves = 900;
+            Assert.Equal(UserStorage.MaxMoves, user.Moves);
             user.EnergyRestoringStartTime = DateTime.MinValue;
             user.Energy = 3;
             Assert.True(DateTime.Now - user.EnergyRestoringStartTime < TimeSpan.FromMinutes(1));
             var started = user.EnergyRestoringStartTime = new DateTime(2026, 12, 13, 10, 0, 0);
-            user.Movies = 5;
-            user.Movies = 4;
+            user.Moves = 5;
+            user.Moves = 4;
             Assert.Equal(started, user.EnergyRestoringStartTime);
             user.RestoreEnergy(4);
             Assert.Equal(UserStorage.MaxEnergy, user.Energy);

@@ -21,11 +21,11 @@ namespace Assets.Scripts.Progress.User
         /// <summary>
         /// Максимально возможное количество ходов.
         /// </summary>
-        public const int MaxMovies = 500;
+        public const int MaxMoves = 500;
         /// <summary>
         /// Количество ходов, начальное.
         /// </summary>
-        public const int StartMovies = 20;
+        public const int StartMoves = 20;
         /// <summary>
         /// This name is used until Load finds a saved NickName.
         /// </summary>
@@ -38,7 +38,7 @@ namespace Assets.Scripts.Progress.User
         /// events.
         /// </summary>
         private int _energy;
-        private int _movies;
+        private int _moves;
         private PlayerGenderType _gender;
         private string _userName;
 
@@ -68,7 +68,7 @@ namespace Assets.Scripts.Progress.User
         /// <summary>
         /// Вызывается при изменении количества ходов
         /// </summary>
-        public event Action MoviesChanged;
+        public event Action MovesChanged;
         /// <summary>
         /// Вызывается при изменении количества энергии
         /// </summary>
@@ -84,20 +84,20 @@ namespace Assets.Scripts.Progress.User
         /// <summary>
         /// Получить или установить количество ходов
         /// </summary>
-        public int Movies
+        public int Moves
         {
             get
             {
-                return _movies;
+                return _moves;
             }
             // Values above 500 are stored as 500. There is no lower bound.
             set
             {
-                // break if value greater than max movies and set max value
-                value = Math.Min(value, MaxMovies);
+                // break if value greater than max moves and set max value
+                value = Math.Min(value, MaxMoves);
 
-                _movies = value;
-                OnMoviesChanged();
+                _moves = value;
+                OnMovesChanged();
             }
         }
         /// <summary>
@@ -187,11 +187,11 @@ namespace Assets.Scripts.Progress.User
 
 
         /// <summary>
-        /// Handles event "MoviesChanged"
+        /// Handles event "MovesChanged"
         /// </summary>
-        protected virtual void OnMoviesChanged()
+        protected virtual void OnMovesChanged()
         {
-            Action handler = MoviesChanged;
+            Action handler = MovesChanged;
             if (handler != null) handler();
         }
         /// <summary>
@@ -227,8 +227,8 @@ namespace Assets.Scripts.Progress.User
         {
             // default user params
             Energy = MaxEnergy;
-            // Set through the property so the cap applies and MoviesChanged fires.
-            Movies = StartMovies;
+            // Set through the property so the cap applies and MovesChanged fires.
+            Moves = StartMoves;
             Gender = PlayerGenderType.Male;
             UserName = DefaultUserName;
         }
@@ -259,7 +259,7 @@ namespace Assets.Scripts.Progress.User
             }
             if (PlayerPrefs.HasKey("movies"))
             {
-                _movies = PlayerPrefs.GetInt("movies");
+                _moves = PlayerPrefs.GetInt("movies");
             }
             if (PlayerPrefs.HasKey("Gender"))
             {
@@ -285,7 +285,7 @@ namespace Assets.Scripts.Progress.User
         public void Save()
         {
             PlayerPrefs.SetInt("energy", Energy);
-            PlayerPrefs.SetInt("movies", Movies);
+            PlayerPrefs.SetInt("movies", Moves);
             PlayerPrefs.SetInt("Gender", Convert.ToInt32(Gender));
             PlayerPrefs.SetString("NickName", UserName);
             // The time is written in invariant format so Load parses it the same way in any device
@@ -352,7 +352,7 @@ namespace Assets.Scripts.Progress.User
             RestoreEnergy();
 
             // Level moves are added to the pool, which the setter caps at 500.
-            Movies += result.GetMoves();
+            Moves += result.GetMoves();
             Save();
         }
 

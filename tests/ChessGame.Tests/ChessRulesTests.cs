@@ -138,7 +138,7 @@ namespace ChessGame.Tests
         {
             StartAtMenu();
             var level = new LevelData { FEN = "7k/8/6K1/8/8/8/8/5Q2 w - - 0 1", PieceColor = 1, ChessStrength = 1, PlayerMove = 4, LevelNumber = 21, Title = "Stalemate" };
-            LevelManager.Instance.LevelListHystory.Insert(0, level);
+            LevelManager.Instance.LevelListHistory.Insert(0, level);
             LevelManager.Instance.GetLevel(21);
             NavigationService.Navigate(new GameNavigationArgs(level));
             var output = Then("wait 1\nclick F1\nclick F7\nwait 0.5\nshow\nwait 1\nshow\n");

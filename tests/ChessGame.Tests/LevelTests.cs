@@ -60,13 +60,13 @@ namespace ChessGame.Tests
             LevelsStorage.Instance.UpdateLevelProgress(5, new LevelProgress { Score = 8, Stars = 2 });
             var manager = LevelManager.Instance;
             manager.Initialized();
-            Assert.Equal(5, manager.LevelListHystory.Count);
+            Assert.Equal(5, manager.LevelListHistory.Count);
             Assert.Equal(8, manager.LevelListFree.Count);
             Assert.Equal(9, manager.LevelListOther.Count);
             Assert.All(manager.LevelListOther, l => Assert.Contains(l.LevelType, new[] { LevelTargetEnum.Move, LevelTargetEnum.TimeGame, LevelTargetEnum.TimeStep }));
             Assert.Equal(Enumerable.Range(1, 8), manager.LevelListFree.Select(l => l.CurrentLevelNumber));
             Assert.Equal(1, manager.MaxOpenLevelFree);
-            Assert.Equal(0, manager.MaxOpenLevelHystory);
+            Assert.Equal(0, manager.MaxOpenLevelHistory);
             Assert.Equal(2, manager.LevelListFree[0].Star);
 
             LevelsStorage.Instance.UpdateLevelProgress(6, new LevelProgress { Score = 8, Stars = 1 });
@@ -77,7 +77,7 @@ namespace ChessGame.Tests
             var changes = 0;
             manager.ChangeLevelTarget += () => changes++;
             manager.SetNewLevelTarget(LevelTargetEnum.Free);
-            Assert.Equal(LevelTargetEnum.Free, manager._currentLEvelType);
+            Assert.Equal(LevelTargetEnum.Free, manager.CurrentLevelType);
             Assert.Equal(1, changes);
         }
 

@@ -19,7 +19,7 @@ namespace Assets.Scripts.Game.Manager
 
         public LevelManager()
         {
-            this.LevelListHystory = new List<LevelData>();
+            this.LevelListHistory = new List<LevelData>();
             this.LevelListFree = new List<LevelData>();
             this.LevelListOther = new List<LevelData>();
         }
@@ -29,9 +29,9 @@ namespace Assets.Scripts.Game.Manager
         /// </summary>
         public event Action ChangeLevelTarget;
 
-        public LevelTargetEnum _currentLEvelType { get; private set; }
+        public LevelTargetEnum CurrentLevelType { get; private set; }
 
-        public List<LevelData> LevelListHystory { get; private set; }
+        public List<LevelData> LevelListHistory { get; private set; }
 
         public List<LevelData> LevelListFree { get; private set; }
 
@@ -40,9 +40,9 @@ namespace Assets.Scripts.Game.Manager
         /// </summary>
         public List<LevelData> LevelListOther { get; private set; }
 
-        public int MaxOpenLevelHystory
+        public int MaxOpenLevelHistory
         {
-            get { return GetMaxWonLevel(this.LevelListHystory); }
+            get { return GetMaxWonLevel(this.LevelListHistory); }
         }
 
         public int MaxOpenLevelFree
@@ -61,7 +61,7 @@ namespace Assets.Scripts.Game.Manager
         /// </summary>
         public void Initialized()
         {
-            this.LevelListHystory.Clear();
+            this.LevelListHistory.Clear();
             this.LevelListFree.Clear();
             this.LevelListOther.Clear();
             for (int i = 0; i < ConstantGame.LevelCount; i++)
@@ -70,7 +70,7 @@ namespace Assets.Scripts.Game.Manager
                 switch (level.LevelType)
                 {
                     case LevelTargetEnum.History:
-                        this.AddToList(this.LevelListHystory, level);
+                        this.AddToList(this.LevelListHistory, level);
                         break;
                     case LevelTargetEnum.Free:
                         this.AddToList(this.LevelListFree, level);
@@ -88,7 +88,7 @@ namespace Assets.Scripts.Game.Manager
 
         public void SetNewLevelTarget(LevelTargetEnum levelTarget)
         {
-            this._currentLEvelType = levelTarget;
+            this.CurrentLevelType = levelTarget;
             Action handler = this.ChangeLevelTarget;
             if (handler != null)
             {
@@ -123,7 +123,7 @@ namespace Assets.Scripts.Game.Manager
 
         private IEnumerable<LevelData> AllLevels()
         {
-            return this.LevelListHystory.Concat(this.LevelListFree).Concat(this.LevelListOther);
+            return this.LevelListHistory.Concat(this.LevelListFree).Concat(this.LevelListOther);
         }
 
         private void ApplyProgress()

@@ -23,7 +23,7 @@ namespace Assets.Scripts.UI.Buttons
 
         private void SetContentView()
         {
-            HystoryProgress.text = _levelManager.MaxOpenLevelHystory + "/" + _levelManager.LevelListHystory.Count;
+            HystoryProgress.text = _levelManager.MaxOpenLevelHistory + "/" + _levelManager.LevelListHistory.Count;
             FreeProgress.text = _levelManager.MaxOpenLevelFree + "/" + _levelManager.LevelListFree.Count;
             OtherProgress.text = _levelManager.MaxOpenLevelOther + "/" + _levelManager.LevelListOther.Count;
         }

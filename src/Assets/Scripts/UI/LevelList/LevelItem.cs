@@ -108,7 +108,7 @@ namespace Assets.Scripts.UI.LevelList
                     maxOpenLevel = Singleton<LevelManager>.Instance.MaxOpenLevelFree;
                     break;
                 case LevelTargetEnum.History:
-                    maxOpenLevel = Singleton<LevelManager>.Instance.MaxOpenLevelHystory;
+                    maxOpenLevel = Singleton<LevelManager>.Instance.MaxOpenLevelHistory;
                     break;
                 case LevelTargetEnum.Undefined:
                 case LevelTargetEnum.Move:

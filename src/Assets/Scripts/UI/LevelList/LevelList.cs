@@ -37,13 +37,13 @@ namespace Assets.Scripts.UI.LevelList
             List<LevelData> levedata = null;
             // Keep this grouping in sync with LevelItem.GetMaxOpenLevel. A type not listed leaves
             // levedata null, and the list stays empty.
-            switch (Singleton<LevelManager>.Instance._currentLEvelType)
+            switch (Singleton<LevelManager>.Instance.CurrentLevelType)
             {
                 case LevelTargetEnum.Free:
                     levedata = Singleton<LevelManager>.Instance.LevelListFree;
                     break;
                 case LevelTargetEnum.History:
-                    levedata = Singleton<LevelManager>.Instance.LevelListHystory;
+                    levedata = Singleton<LevelManager>.Instance.LevelListHistory;
                     break;
                 case LevelTargetEnum.Undefined:
                 case LevelTargetEnum.Move:

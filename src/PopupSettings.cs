@@ -48,7 +48,7 @@ class PopupSettings : PopupBase
 
         // This subscription on a long-lived manager is removed in Close and, for every other way
         // the popup goes, in OnDestroy.
-        FaceBookManager.Instance.CompleteAutorization += SetVisibleButton;
+        FaceBookManager.Instance.CompleteAuthorization += SetVisibleButton;
 
         SetVisibleButton();
         SetVisibleToggle();
@@ -134,7 +134,7 @@ class PopupSettings : PopupBase
     {
         // Settings are persisted before unsubscribing and before the popup is removed.
         SaveSettings();           
-        FaceBookManager.Instance.CompleteAutorization -= SetVisibleButton;
+        FaceBookManager.Instance.CompleteAuthorization -= SetVisibleButton;
         UIEventListener.Get(ChMusic.gameObject).onClick -= OnSoundChange;
         // The game camera, turned off while settings are shown, is turned back on only inside the
         // game scene.
@@ -210,7 +210,7 @@ class PopupSettings : PopupBase
     }
     protected override void OnDestroy()
     {
-        FaceBookManager.Instance.CompleteAutorization -= SetVisibleButton;
+        FaceBookManager.Instance.CompleteAuthorization -= SetVisibleButton;
         if (NavigationService.CurrentSceneType == SceneType.Game)
         {
             GameManager.Instance.SetActiveCamera(true);

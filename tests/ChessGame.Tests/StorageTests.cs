@@ -49,7 +49,7 @@ namespace ChessGame.Tests
         {
             var storage = LevelsStorage.Instance;
             var signedIn = false;
-            FaceBookManager.Instance.CompleteAutorization += () => signedIn = true;
+            FaceBookManager.Instance.CompleteAuthorization += () => signedIn = true;
             FaceBookManager.Instance.Login();
             Assert.True(signedIn);
             var updates = 0;

@@ -37,7 +37,7 @@ namespace Assets.Scripts.Server
         /// <summary>
         /// Allow to use existing facebook login in our game.
         /// </summary>
-        public event Action CompleteAutorization;
+        public event Action CompleteAuthorization;
 
         /// <summary>
         /// Mobile analytics allow to use basic FaceBook module.
@@ -65,7 +65,7 @@ namespace Assets.Scripts.Server
         /// When nobody is logged in, this starts a login and does not share; the user has to share
         /// again afterwards.
         /// </summary>
-        public void ShareWihtFriend()
+        public void ShareWithFriend()
         {
             if (IsLogin())
             {
@@ -84,9 +84,9 @@ namespace Assets.Scripts.Server
             }
         }
         /// <summary>
-        /// Same rule as ShareWihtFriend: with no login, only a login is started.
+        /// Same rule as ShareWithFriend: with no login, only a login is started.
         /// </summary>
-        public void ShareScoreWihtFriend(int Score)
+        public void ShareScoreWithFriend(int Score)
         {
             if (IsLogin())
             {
@@ -121,9 +121,9 @@ namespace Assets.Scripts.Server
         /// Raised right after the GameSparks request is sent, so listeners may run before the
         /// backend reply arrives.
         /// </summary>
-        void OnCompleteAutorization()
+        void OnCompleteAuthorization()
         {
-            var handler = CompleteAutorization;
+            var handler = CompleteAuthorization;
             if (handler != null) handler();
         }
 
@@ -176,9 +176,9 @@ namespace Assets.Scripts.Server
                 UserID = aToken.UserId;
                 new FacebookConnectRequest()
                     .SetAccessToken(aToken.TokenString)
-                    .Send((responce) =>
+                    .Send((response) =>
                     {
-                        if (responce.HasErrors)
+                        if (response.HasErrors)
                         {
                             Debug.Log("Something failed wneh connectiong with FaceBook!");
                         }
@@ -187,7 +187,7 @@ namespace Assets.Scripts.Server
                             Debug.Log("GameSparck FaceBook login Successful!");
                         }
                     });
-                OnCompleteAutorization();
+                OnCompleteAuthorization();
                 foreach (string perm in aToken.Permissions)
                 {
                     Debug.Log(perm);

@@ -21,11 +21,11 @@ namespace Assets.Scripts.Server
 
         private void Start()
         {
-            Singleton<FaceBookManager>.Instance.CompleteAutorization += GetCurrentDate;
-            Singleton<FaceBookManager>.Instance.CompleteActivation += GetCurrentDate;
+            Singleton<FaceBookManager>.Instance.CompleteAuthorization += GetCurrentData;
+            Singleton<FaceBookManager>.Instance.CompleteActivation += GetCurrentData;
         }
 
-        private void GetCurrentDate()
+        private void GetCurrentData()
         {
             GetLeaderBoard();
         }
@@ -93,8 +93,8 @@ namespace Assets.Scripts.Server
         {
             if (Singleton<FaceBookManager>.Instance != null)
             {
-                Singleton<FaceBookManager>.Instance.CompleteAutorization -= GetCurrentDate;
-                Singleton<FaceBookManager>.Instance.CompleteActivation -= GetCurrentDate;
+                Singleton<FaceBookManager>.Instance.CompleteAuthorization -= GetCurrentData;
+                Singleton<FaceBookManager>.Instance.CompleteActivation -= GetCurrentData;
             }
         }
 

@@ -84,7 +84,7 @@ namespace Assets.Scripts.Progress.Levels
 
             // 2. Переназначаем максимальная очков пользователя
 
-            FaceBookManager.Instance.CompleteAutorization += SetNewAllScore;
+            FaceBookManager.Instance.CompleteAuthorization += SetNewAllScore;
 
             // Level index 0 is the only open level until saved progress is loaded.
             MaxOpenedLevel = 0;
@@ -262,7 +262,7 @@ namespace Assets.Scripts.Progress.Levels
 
         private void OnDestroy()
         {
-            FaceBookManager.Instance.CompleteAutorization -= SetNewAllScore;
+            FaceBookManager.Instance.CompleteAuthorization -= SetNewAllScore;
         }
     }
 }

@@ -11,11 +11,11 @@ namespace Assets.Scripts.UI.Buttons
         /// </summary>
         private void Start()
         {
-            Singleton<FaceBookManager>.Instance.CompleteAutorization += ChangeStateAutorization;
+            Singleton<FaceBookManager>.Instance.CompleteAuthorization += ChangeStateAuthorization;
             gameObject.SetActive(!Singleton<FaceBookManager>.Instance.IsLogin());
         }
 
-        private void ChangeStateAutorization()
+        private void ChangeStateAuthorization()
         {
             gameObject.SetActive(!Singleton<FaceBookManager>.Instance.IsLogin());
         }
@@ -24,7 +24,7 @@ namespace Assets.Scripts.UI.Buttons
         {
             if (Singleton<FaceBookManager>.Instance != null)
             {
-                Singleton<FaceBookManager>.Instance.CompleteAutorization -= ChangeStateAutorization;
+                Singleton<FaceBookManager>.Instance.CompleteAuthorization -= ChangeStateAuthorization;
             }
         }
     }

@@ -47,11 +47,11 @@ namespace Assets.Scripts.UI.Popups
             // only after a win.
             if (resignedSprite.enabled == true)
             {
-                FaceBookManager.Instance.ShareScoreWihtFriend(PlayerPrefs.GetInt("UserScoreMax"));
+                FaceBookManager.Instance.ShareScoreWithFriend(PlayerPrefs.GetInt("UserScoreMax"));
             }
             else
             {
-                FaceBookManager.Instance.ShareWihtFriend();
+                FaceBookManager.Instance.ShareWithFriend();
             }
         }
 

@@ -19,7 +19,7 @@ class AppSettings
 
     private bool _isMusicOn;
     private bool _isSoundsOn;
-    private string _lastAppVerstion;
+    private string _lastAppVersion;
     private int _dayOfClickAd;
     private GameRulesType _gameRulesType;
 
@@ -49,11 +49,11 @@ class AppSettings
         if (PlayerPrefs.HasKey("SoundStatusKey"))
             IsSoundsOn = PlayerPrefs.GetInt("SoundStatusKey") == 1;
         if (PlayerPrefs.HasKey("rate_it_key"))
-            IsNewVertion = PlayerPrefs.GetInt("rate_it_key") == 1;
+            IsNewVersion = PlayerPrefs.GetInt("rate_it_key") == 1;
         if (PlayerPrefs.HasKey("lastRateItShowLevel"))
             LastRateItShowLevel = PlayerPrefs.GetInt("lastRateItShowLevel");
         if (PlayerPrefs.HasKey("version"))
-            _lastAppVerstion = PlayerPrefs.GetString("version");
+            _lastAppVersion = PlayerPrefs.GetString("version");
         if (PlayerPrefs.HasKey("DayOfClickAd"))
             _dayOfClickAd = PlayerPrefs.GetInt("DayOfClickAd", 0);
         if (PlayerPrefs.HasKey("GameRulesType"))
@@ -65,13 +65,13 @@ class AppSettings
         // On first run the stored version is null, so this differs. The value Load read from
         // rate_it_key is always replaced here. Saving straight away makes the next launch with the
         // same version see false.
-        if (AppVersion != _lastAppVerstion)
+        if (AppVersion != _lastAppVersion)
         {
-            IsNewVertion = true;
-            _lastAppVerstion = AppVersion;
+            IsNewVersion = true;
+            _lastAppVersion = AppVersion;
             Save();
         }
-        else IsNewVertion = false;
+        else IsNewVersion = false;
     }
 
     /// <summary>
@@ -82,9 +82,9 @@ class AppSettings
     {
         PlayerPrefs.SetInt("MusicStatusKey", IsMusicOn ? 1 : 0);
         PlayerPrefs.SetInt("SoundStatusKey", IsSoundsOn ? 1 : 0);
-        PlayerPrefs.SetInt("rate_it_key", IsNewVertion ? 1 : 0);
+        PlayerPrefs.SetInt("rate_it_key", IsNewVersion ? 1 : 0);
         PlayerPrefs.SetInt("lastRateItShowLevel", LastRateItShowLevel);
-        PlayerPrefs.SetString("version", _lastAppVerstion);
+        PlayerPrefs.SetString("version", _lastAppVersion);
         PlayerPrefs.SetInt("DayOfClickAd", _dayOfClickAd);
         PlayerPrefs.SetInt("GameRulesType", (int)_gameRulesType);
     }
@@ -137,7 +137,7 @@ class AppSettings
         }
     }
 
-    public bool IsNewVertion { get; set; }
+    public bool IsNewVersion { get; set; }
 
     public int LastRateItShowLevel { get; set; }
 

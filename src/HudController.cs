@@ -133,7 +133,7 @@ public class HudController : MonoBehaviour
     {
         for (var i = 0; i < activeStarsAmount; i++)
         {
-            _stars[i].spriteName = Strings.HudStarAciveName;
+            _stars[i].spriteName = Strings.HudStarActiveName;
         }
     }
 

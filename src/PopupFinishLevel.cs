@@ -20,7 +20,7 @@ internal abstract class PopupFinishLevel : PopupBase
     [SerializeField]
     protected UISprite _levelTargetLogo;
 
-    protected int _leveNumber;
+    protected int _levelNumber;
 
     #endregion
 
@@ -31,7 +31,7 @@ internal abstract class PopupFinishLevel : PopupBase
     /// </summary>
     public virtual void Initialize(int levelNumber, LevelTargetEnum levelTarget, LevelResult levelResult)
     {
-        _leveNumber = levelNumber;
+        _levelNumber = levelNumber;
         UpdateLevelTargetLogo(levelTarget);
         UpdateDescription(levelTarget);
         UpdateScoresView(levelResult.GetScore());

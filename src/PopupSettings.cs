@@ -102,8 +102,8 @@ class PopupSettings : PopupBase
 
     private void OnSelectPiece(GameObject go)
     {
-        UIToggle selectTogle = go.GetComponent<UIToggle>();
-        selectTogle.value = true;
+        UIToggle selectToggle = go.GetComponent<UIToggle>();
+        selectToggle.value = true;
         // Toggles are matched by exact object name here; any other name leaves the current rule
         // unchanged.
         switch (go.name)
@@ -123,7 +123,7 @@ class PopupSettings : PopupBase
         }
         foreach (UIToggle ch in _chToggle)
         {
-            if (ch.name != selectTogle.name)
+            if (ch.name != selectToggle.name)
             {
                 ch.value = false;
             }

@@ -97,7 +97,7 @@ public static class Strings
     /// <summary>
     /// This is an auto-property, so it stays null until something assigns it.
     /// </summary>
-    public static string HudStarAciveName { get; set; }
+    public static string HudStarActiveName { get; set; }
 
     /// <summary>
     /// HUD sprite names: one background per location, one computer avatar per level, and the

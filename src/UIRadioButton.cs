@@ -47,10 +47,10 @@ public class UIRadioButton : HelpSubscribe
     public override void Subscribe()
     {
         foreach (var button in buttons)
-            UIEventListener.Get(button.gameObject).onClick += OnCheckListner;
+            UIEventListener.Get(button.gameObject).onClick += OnCheckListener;
     }
 
-    private void OnCheckListner(GameObject go)
+    private void OnCheckListener(GameObject go)
     {
         go.GetComponent<UIButton>().state = UIButtonColor.State.Pressed;
 
@@ -96,6 +96,6 @@ public class UIRadioButton : HelpSubscribe
         // Unity's overloaded == treats destroyed objects as null, so buttons already torn down are
         // skipped.
         foreach (var button in buttons.Where((UISprite button) => button != null))
-            UIEventListener.Get(button.gameObject).onClick -= OnCheckListner;
+            UIEventListener.Get(button.gameObject).onClick -= OnCheckListener;
     }
 }

@@ -24,7 +24,7 @@ namespace ChessGame.Tests
         public void AppSettings_AreSavedAndLoaded_AndANewVersionIsNoticedOnce()
         {
             AppSettings.Instance.Initialize();
-            Assert.True(AppSettings.Instance.IsNewVertion);
+            Assert.True(AppSettings.Instance.IsNewVersion);
             AppSettings.Instance.IsMusicOn = false;
             AppSettings.Instance.GameRulesType = GameRulesType.Rook;
             AppSettings.Instance.Save();
@@ -35,12 +35,12 @@ namespace ChessGame.Tests
             AppSettings.Instance.Initialize();
             Assert.False(AppSettings.Instance.IsMusicOn);
             Assert.Equal(GameRulesType.Rook, AppSettings.Instance.GameRulesType);
-            Assert.False(AppSettings.Instance.IsNewVertion);
+            Assert.False(AppSettings.Instance.IsNewVersion);
 
             PlayerPrefs.SetString("version", "0.9");
             ForgetInstance(typeof(AppSettings));
             AppSettings.Instance.Initialize();
-            Assert.True(AppSettings.Instance.IsNewVertion);
+            Assert.True(AppSettings.Instance.IsNewVersion);
             Assert.Equal(Application.version, PlayerPrefs.GetString("version"));
         }
 

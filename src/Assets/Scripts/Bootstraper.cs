@@ -36,7 +36,7 @@ namespace Assets.Scripts
             UserStorage.Instance.Initialize();
             AppSettings.Instance.Initialize();
             Singleton<LevelManager>.Instance.Initialized();
-            Singleton<AdvertisingCallBack>.Instance.Initilized();
+            Singleton<AdvertisingCallBack>.Instance.Initialized();
             Singleton<AudioManager>.Instance.Initialize();
 
        

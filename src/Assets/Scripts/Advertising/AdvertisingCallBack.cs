@@ -95,7 +95,7 @@ namespace Assets.Scripts.Advertising
         /// <summary>
         /// Bootstraper calls this method, not Init.
         /// </summary>
-        public void Initilized()
+        public void Initialized()
         {
         }
         #endregion

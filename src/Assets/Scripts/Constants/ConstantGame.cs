@@ -26,9 +26,9 @@ namespace Assets.Scripts.Constants
         public static void SetStartCount()
         {
             // A missing key reads as 0, so the first call stores 1.
-            var cuttentCount = PlayerPrefs.GetInt(StartCount, 0);
-            cuttentCount += 1;
-            PlayerPrefs.SetInt(StartCount, cuttentCount);
+            var currentCount = PlayerPrefs.GetInt(StartCount, 0);
+            currentCount += 1;
+            PlayerPrefs.SetInt(StartCount, currentCount);
             // Writes to disk now, so the increment survives if the app is killed before it quits
             // normally.
             PlayerPrefs.Save();

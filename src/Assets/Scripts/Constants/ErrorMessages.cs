@@ -13,7 +13,7 @@ namespace Assets.scripts.Constants
         /// This text is the same as the GameManager message, so the text alone cannot tell the two
         /// failures apart.
         /// </summary>
-        private static readonly string _errorInitObjectStorge = "Null GameManager, but it is important";
+        private static readonly string _errorInitObjectsStorage = "Null GameManager, but it is important";
 
         public static string ErrorNullBaseGameObject
         {
@@ -39,7 +39,7 @@ namespace Assets.scripts.Constants
         {
             get
             {
-                return _errorInitObjectStorge;
+                return _errorInitObjectsStorage;
             }
         }
     }

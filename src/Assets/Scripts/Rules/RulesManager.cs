@@ -64,7 +64,7 @@ namespace Assets.Scripts.Rules
         /// <summary>
         /// Moves back one piece and stops at the first, with the same rules as moving forward.
         /// </summary>
-        public RulesData GetPreviosRules()
+        public RulesData GetPreviousRules()
         {
             if (_currentPosition > 0)
             {

@@ -41,7 +41,7 @@ namespace Assets.Scripts.Rules
                     Singleton<RulesManager>.Instance.GetNextRules();
                     break;
                 case Swipe.Left:
-                    Singleton<RulesManager>.Instance.GetPreviosRules();
+                    Singleton<RulesManager>.Instance.GetPreviousRules();
                     break;
             }
             // The direction is cleared every frame so one swipe moves the viewer only one step.

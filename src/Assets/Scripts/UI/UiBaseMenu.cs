@@ -55,9 +55,9 @@ namespace Assets.Scripts.UI {
                 _notyfi.SetActive(false);
             }
 
-            // The update notice is created here on every menu init while IsNewVertion is true, so
+            // The update notice is created here on every menu init while IsNewVersion is true, so
             // that flag decides how often it appears.
-            if (AppSettings.Instance.IsNewVertion) {
+            if (AppSettings.Instance.IsNewVersion) {
                 UIManager.Instance.CreateNewUIElement<PopupInfoUpdate>(UiElementType.PopupInfoUpdate, true);
             }
         }
@@ -76,7 +76,7 @@ namespace Assets.Scripts.UI {
             } else {
 
                 UIManager.Instance.CreateNewUIElement<PopupFreeGame>(UiElementType.FreeGame, true)
-                .Initilized("To use the statistics you need to log in to FaceBook", "Log in to FaceBook", TypePopup.Facebook);
+                .Initialized("To use the statistics you need to log in to FaceBook", "Log in to FaceBook", TypePopup.Facebook);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Assets.Scripts.UI {
         }
 
         private void BtnPrevious() {
-            _currentRules = Singleton<RulesManager>.Instance.GetPreviosRules();
+            _currentRules = Singleton<RulesManager>.Instance.GetPreviousRules();
             Redraw();
         }
 

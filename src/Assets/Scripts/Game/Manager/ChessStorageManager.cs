@@ -41,7 +41,7 @@ namespace Assets.Scripts.Game.Manager
         {
             BaseGameObject figure;
             _storage.AddGameObject(type, Strings.UriResourceDictionaryCells[position].GetVector3Point(), out figure);
-            AddoDictionary(position, figure);
+            AddToDictionary(position, figure);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Assets.Scripts.Game.Manager
             return GameChessFigures[position];
         }
 
-        private static void AddoDictionary(GameCells position, BaseGameObject gameObject)
+        private static void AddToDictionary(GameCells position, BaseGameObject gameObject)
         {
             // An existing entry for the cell is replaced, so each cell holds at most one figure.
             if (!GameChessFigures.ContainsKey(position))

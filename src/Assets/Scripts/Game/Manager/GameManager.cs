@@ -126,7 +126,7 @@ namespace Assets.Scripts.Game.Manager
                 UserStorage.Instance.UpdateUserProgress(result);
             }
 
-            UIManager.Instance.CreateNewUIElement<PopupWinLose>(UiElementType.PopupWinLose).Initilized(isWin, false, progress);
+            UIManager.Instance.CreateNewUIElement<PopupWinLose>(UiElementType.PopupWinLose).Initialized(isWin, false, progress);
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace Assets.Scripts.Map.Constants
         /// <summary>
         /// Массив позиция размещения аватарки и ее имя друга в зависимости от расположения левла. 
         /// </summary>
-        protected static readonly Vector3[] AvatarFriendPositionRigth = new[]
+        protected static readonly Vector3[] AvatarFriendPositionRight = new[]
         {
             new Vector3(50f, -50, -50f),
             new Vector3(60f, -50f, -40f),
@@ -136,7 +136,7 @@ namespace Assets.Scripts.Map.Constants
         /// Five offsets step by 10 on x (80 to 120) and z (-50 to -10), like the other tables. Here
         /// y is 0 instead of -50.
         /// </summary>
-        protected static readonly Vector3[] AvatarFriendPositionRigthSpike = new[]
+        protected static readonly Vector3[] AvatarFriendPositionRightSpike = new[]
         {
             new Vector3(80f, 0f, -50f),
             new Vector3(90f, 0f, -40f),
@@ -285,7 +285,7 @@ namespace Assets.Scripts.Map.Constants
         /// <summary>
         /// Префабы карты
         /// </summary>
-        protected static readonly IDictionary<MapObject, string> MapObjectBame = new Dictionary<MapObject, string>
+        protected static readonly IDictionary<MapObject, string> MapObjectName = new Dictionary<MapObject, string>
         {
             {MapObject.UserAvatar, "Prefabs/Map/AvatarOffline" },
             {MapObject.FriendAvatar, "Prefabs/Map/AvatarOnline"},

@@ -32,7 +32,7 @@ namespace Assets.Scripts.Map.Constants
         {
             // Returns the prefab asset, not a scene instance, so callers instantiate it. An
             // unmapped key throws KeyNotFoundException.
-            return Resources.Load(MapObjectBame[mapObject]) as GameObject;
+            return Resources.Load(MapObjectName[mapObject]) as GameObject;
         }
 
         /// <summary>

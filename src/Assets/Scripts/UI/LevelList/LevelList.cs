@@ -34,27 +34,27 @@ namespace Assets.Scripts.UI.LevelList
             // Reposition after removal so the grid does not keep the old layout.
             _grid.Reposition();
 
-            List<LevelData> levedata = null;
+            List<LevelData> levelData = null;
             // Keep this grouping in sync with LevelItem.GetMaxOpenLevel. A type not listed leaves
-            // levedata null, and the list stays empty.
+            // levelData null, and the list stays empty.
             switch (Singleton<LevelManager>.Instance.CurrentLevelType)
             {
                 case LevelTargetEnum.Free:
-                    levedata = Singleton<LevelManager>.Instance.LevelListFree;
+                    levelData = Singleton<LevelManager>.Instance.LevelListFree;
                     break;
                 case LevelTargetEnum.History:
-                    levedata = Singleton<LevelManager>.Instance.LevelListHistory;
+                    levelData = Singleton<LevelManager>.Instance.LevelListHistory;
                     break;
                 case LevelTargetEnum.Undefined:
                 case LevelTargetEnum.Move:
                 case LevelTargetEnum.TimeGame:
                 case LevelTargetEnum.TimeStep:
-                    levedata = Singleton<LevelManager>.Instance.LevelListOther;
+                    levelData = Singleton<LevelManager>.Instance.LevelListOther;
                     break;
             }
 
-            if (levedata != null)
-                foreach (var data in levedata)
+            if (levelData != null)
+                foreach (var data in levelData)
                 {
                     var levelItem = Instantiate(Resources.Load(Strings.PathLevelItem)) as GameObject;
                     if (levelItem != null)

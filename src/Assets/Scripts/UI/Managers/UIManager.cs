@@ -33,7 +33,7 @@ namespace Assets.Scripts.UI.Managers
         /// <summary>
         ///     Unique element types that are single instance in system.
         /// </summary>
-        private readonly List<UiElementType> _uniqueElemetTypes;
+        private readonly List<UiElementType> _uniqueElementTypes;
 
         /// <summary>
         /// Eagerly created singleton; the constructor runs once, on first access to the type,
@@ -53,7 +53,7 @@ namespace Assets.Scripts.UI.Managers
             // Open popups in the order they were added; empty means no popup is open and the
             // backdrop can be destroyed.
             _uiParentElements = new List<UIContainerElement>();
-            _uniqueElemetTypes = new List<UiElementType>();
+            _uniqueElementTypes = new List<UiElementType>();
             // Types listed here are opened at most once; asking for one that is already open
             // returns the existing instance.
             InitUniqueElementTypes();
@@ -115,7 +115,7 @@ namespace Assets.Scripts.UI.Managers
         /// </summary>
         private void InitUniqueElementTypes()
         {
-            _uniqueElemetTypes.Add(UiElementType.Pause);
+            _uniqueElementTypes.Add(UiElementType.Pause);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Assets.Scripts.UI.Managers
         /// Shifts every sprite and label of a new popup above the previous popup, so widget depths
         /// do not interleave between the two.
         /// </summary>
-        private static void NormalizeNewСreatedPopupDepth(int prevElementMaxDepthValue, GameObject newElementGameObj)
+        private static void NormalizeNewCreatedPopupDepth(int prevElementMaxDepthValue, GameObject newElementGameObj)
         {
             IncreaseDepthInChildrenByType<UISprite>(newElementGameObj, prevElementMaxDepthValue);
             IncreaseDepthInChildrenByType<UILabel>(newElementGameObj, prevElementMaxDepthValue);
@@ -189,7 +189,7 @@ namespace Assets.Scripts.UI.Managers
         {
             // A unique type already open is returned as is, with no new instance and no
             // PopupOpened event.
-            if (_uniqueElemetTypes.Contains(type))
+            if (_uniqueElementTypes.Contains(type))
             {
                 foreach (UIContainerElement uiParentElement in _uiParentElements)
                 {
@@ -253,7 +253,7 @@ namespace Assets.Scripts.UI.Managers
             bool addDarkBackground = true,
              UIContainerElement parent = null) where T : UIContainerElement
         {
-            if (_uniqueElemetTypes.Contains(type))
+            if (_uniqueElementTypes.Contains(type))
             {
                 foreach (UIContainerElement uiParentElement in _uiParentElements)
                 {

@@ -41,11 +41,11 @@ namespace Assets.Scripts.UI.Popups
             Close();
         }
 
-        public void Initilized(string value)
+        public void Initialized(string value)
         {
             text.text = value;            
         }
-        public void Initilized(string valueText, string valueTitle)
+        public void Initialized(string valueText, string valueTitle)
         {
             text.text = valueText;
             title.text = valueTitle;
@@ -55,7 +55,7 @@ namespace Assets.Scripts.UI.Popups
         /// Hides every button, including close, and then shows only the one for the given type;
         /// other types leave the popup with no button.
         /// </summary>
-        public void Initilized(string valueText, string valueTitle, TypePopup type)
+        public void Initialized(string valueText, string valueTitle, TypePopup type)
         {
             text.text = valueText;
             title.text = valueTitle;

@@ -19,7 +19,7 @@ namespace Assets.Scripts.UI.Popups
             Commands.Add(_btnFaceBook.name, new SimpleActionClickCommand(OnFaceBook));
             Commands.Add(UiElementButton.Settings.ToString(), new SimpleActionClickCommand(OnSettingsBtn));
             // Opening this popup marks the update notice as seen.
-            AppSettings.Instance.IsNewVertion = false;
+            AppSettings.Instance.IsNewVersion = false;
         }
 
         private void OnFaceBook()

@@ -20,7 +20,7 @@ namespace Assets.Scripts.UI.Popups
         [SerializeField] private UILabel resignedLabel;
         [SerializeField] private UISprite resignedSprite;
 
-        public void Initilized(bool isWin, bool isResigned, LevelProgress result)
+        public void Initialized(bool isWin, bool isResigned, LevelProgress result)
         {
             // The score label shows "0" when there is no progress record, so a null result is
             // allowed here.

@@ -20,13 +20,13 @@ public class UIStar : MonoBehaviour
         if (level.LevelType != LevelTargetEnum.History)
         {
             // get percent
-            var zIndex3 = level.PlayerMove*level.Stars[2]/100;
-            var zIndex2 = level.PlayerMove*level.Stars[1]/100;
-            var zIndex1 = level.PlayerMove*level.Stars[0]/100;
+            var rank3 = level.PlayerMove*level.Stars[2]/100;
+            var rank2 = level.PlayerMove*level.Stars[1]/100;
+            var rank1 = level.PlayerMove*level.Stars[0]/100;
 
-            LabelStar1.text = zIndex1.ToString();
-            LabelStar2.text = zIndex2.ToString();
-            LabelStar3.text = zIndex3.ToString();
+            LabelStar1.text = rank1.ToString();
+            LabelStar2.text = rank2.ToString();
+            LabelStar3.text = rank3.ToString();
         }
         else
         {

@@ -31,20 +31,20 @@ public class UIStarGame : MonoBehaviour
             case LevelTargetEnum.History:
                 // Float division here, unlike the results screen: 15 moves at 70 percent gives
                 // 10.5, so 10 moves still earns the star.
-                var zIndex3 = _levelData.PlayerMove*_levelData.Stars[2]/100f;
-                var zIndex2 = _levelData.PlayerMove*_levelData.Stars[1]/100f;
-                var zIndex1 = _levelData.PlayerMove*_levelData.Stars[0]/100f;
+                var rank3 = _levelData.PlayerMove*_levelData.Stars[2]/100f;
+                var rank2 = _levelData.PlayerMove*_levelData.Stars[1]/100f;
+                var rank1 = _levelData.PlayerMove*_levelData.Stars[0]/100f;
 
-                // Thresholds are expected to shrink from Stars[2] to Stars[0]; moves below zIndex3
+                // Thresholds are expected to shrink from Stars[2] to Stars[0]; moves below rank3
                 // keep all three stars.
-                if (MatchManager.Instance.PlayerMove < zIndex3)
+                if (MatchManager.Instance.PlayerMove < rank3)
                 {
                     currentStar = 3;
                     Star1.gameObject.SetActive(true);
                     Star2.gameObject.SetActive(true);
                     Star3.gameObject.SetActive(true);
                 }
-                else if (MatchManager.Instance.PlayerMove >= zIndex3 && MatchManager.Instance.PlayerMove < zIndex2)
+                else if (MatchManager.Instance.PlayerMove >= rank3 && MatchManager.Instance.PlayerMove < rank2)
                 {
                     // Clearing every star first only on a change of tier avoids toggling sprites
                     // every frame.
@@ -57,7 +57,7 @@ public class UIStarGame : MonoBehaviour
                     Star2.gameObject.SetActive(true);
                     Star3.gameObject.SetActive(false);
                 }
-                else if (MatchManager.Instance.PlayerMove >= zIndex2 && MatchManager.Instance.PlayerMove < zIndex1)
+                else if (MatchManager.Instance.PlayerMove >= rank2 && MatchManager.Instance.PlayerMove < rank1)
                 {
                     if (currentStar != 1)
                     {

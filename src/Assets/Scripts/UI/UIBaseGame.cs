@@ -51,10 +51,10 @@ namespace Assets.Scripts.UI
             // and seconds of an elapsed time measured from year one.
             if (MatchManager.Instance.AIMove > 0)
             {
-                var time2 = System.DateTime.Now - time;
+                var elapsed = System.DateTime.Now - time;
 
-                LabelTiemMin.text = time2.Minutes.ToString("00");
-                LabelTiemSec.text = time2.Seconds.ToString("00");
+                LabelTiemMin.text = elapsed.Minutes.ToString("00");
+                LabelTiemSec.text = elapsed.Seconds.ToString("00");
             }
         }
 

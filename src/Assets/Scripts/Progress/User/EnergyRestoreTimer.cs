@@ -124,18 +124,18 @@ namespace Assets.Scripts.Progress.User
 
             // This counts whole restore periods, not seconds. 2000 s away at 900 s per unit gives
             // 2 units.
-            int secondsForRestore = (int)((float)elapsedTime.TotalSeconds / UserStorage.EnergyRestoreSeconds);
-            if (secondsForRestore <= 0)
+            int energyForRestore = (int)((float)elapsedTime.TotalSeconds / UserStorage.EnergyRestoreSeconds);
+            if (energyForRestore <= 0)
             {
                 return;
             }
 
             // test mode
-            Debug.Log("Restored energy: " + secondsForRestore);
+            Debug.Log("Restored energy: " + energyForRestore);
 
             // RestoreEnergy resets the start time to now. In the example above, the 200 s left
             // over after 2 units is dropped.
-            UserStorage.Instance.RestoreEnergy(secondsForRestore);
+            UserStorage.Instance.RestoreEnergy(energyForRestore);
         }
 
         #endregion

@@ -93,9 +93,7 @@ class AppSettings
     {
         get
         {
-            string pathToData = string.Empty;
-            pathToData = string.Format("{0}Library/Cashes", Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length - 9));
-            return pathToData;
+            return string.Format("{0}Library/Cashes", Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length - 9));
         }
     }
 

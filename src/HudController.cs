@@ -153,8 +153,7 @@ public class HudController : MonoBehaviour
 
     public void UpdateAvatar()
     {
-        var userGender = UserStorage.Instance.Gender;
-        _playerAvatar.spriteName = Strings.GetHudPlayerAvatarSpriteName(userGender);
+        _playerAvatar.spriteName = Strings.GetHudPlayerAvatarSpriteName(UserStorage.Instance.Gender);
     }
 
     #endregion
@@ -208,7 +207,7 @@ public class HudController : MonoBehaviour
     private void ShowPausePopup(object sender, UIEventArgs e)
     {
         BlockButtons(true);
-        var popup = UIManager.Instance.CreateNewUIElement<PopupPause>(UiElementType.Pause);
+        UIManager.Instance.CreateNewUIElement<PopupPause>(UiElementType.Pause);
     }
 
     #endregion

@@ -59,7 +59,7 @@ public class ObjectsStorage<T> : IObjectStorage<T>
     public void AddGameObject(GameTypeEnum objectType, out T baseGameObject)
     {
         var poolManager = Assets.Scripts.Game.PoolManager.Instance;
-        var go = Object.Instantiate(poolManager.GetInstanceByType(objectType)) as GameObject;
+        var go = Object.Instantiate(poolManager.GetInstanceByType(objectType));
         baseGameObject = go.GetComponent<T>();
         SetStrategyConfiguration(baseGameObject, objectType);
         AddToStorageListWithFiltering(baseGameObject);
@@ -68,7 +68,7 @@ public class ObjectsStorage<T> : IObjectStorage<T>
     public void AddGameObject(GameTypeEnum objectType, Vector3 position, out T baseGameObject)
     {
         var poolManager = Assets.Scripts.Game.PoolManager.Instance;
-        var go = Object.Instantiate(poolManager.GetInstanceByType(objectType)) as GameObject;
+        var go = Object.Instantiate(poolManager.GetInstanceByType(objectType));
         go.transform.localPosition = position;
         baseGameObject = go.GetComponent<T>();
         if (baseGameObject == null)

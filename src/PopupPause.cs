@@ -63,7 +63,7 @@ internal class PopupPause : PopupBase
     {
         // Settings opens first and pause is then removed without its OnClosePopup callback, so
         // closing pause this way does not resume play.
-        var settings = UIManager.Instance.CreateNewUIElement<PopupSettings>(UiElementType.Settings,true,null);
+        UIManager.Instance.CreateNewUIElement<PopupSettings>(UiElementType.Settings,true,null);
         CloseWithoutEventRaising();
     }
 

@@ -87,8 +87,7 @@ namespace Assets.scripts.Configuration
         /// </summary>
         private Interface.IStrategyConfiguration<T> GetBaseConfiguration(T baseObject)
         {
-            var configuration = GetDefaultConfiguration(baseObject);
-            return configuration;
+            return GetDefaultConfiguration(baseObject);
         }
 
         /// <summary>

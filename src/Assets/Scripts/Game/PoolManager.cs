@@ -107,8 +107,7 @@ namespace Assets.Scripts.Game
 
         private void LoadResource(GameTypeEnum objectTypeEnum)
         {
-            var item = Resources.Load(Strings.UriResourceDictionaryPiece[objectTypeEnum]) as UnityEngine.GameObject;
-            _storageOfInstances[objectTypeEnum] = item;
+            _storageOfInstances[objectTypeEnum] = Resources.Load(Strings.UriResourceDictionaryPiece[objectTypeEnum]) as UnityEngine.GameObject;
         }
 
         #endregion

@@ -34,7 +34,6 @@ namespace Assets.Scripts.Navigation
                 if (UIManager.Instance.HaveUIElements())
                 {
                     PopupBase top = UIManager.Instance.GetTopPopup();
-                    string s = top.Type.ToString();
                     if(top != null && top.Type != UiElementType.LoadingBar && top.Type != UiElementType.Tutorial)
                     UIManager.Instance.RemoveElement(top);
                 }

@@ -25,22 +25,20 @@ namespace Assets.Scripts.Sound
 
         private static void InitSoundChessDrop()
         {
-            var listSound = new List<string>
+            ListSoundChessDrop = new List<string>
            {
                "сhess_drop",
                "сhess_step&drop"
            };
-            ListSoundChessDrop = listSound;
         }
         private static void InitSoundChessStep()
         {
-            var listSound = new List<string>
+            ListSoundChessStep = new List<string>
            {
                "сhess_step01",
                "сhess_step02",
                "сhess_step03"
            };
-            ListSoundChessStep = listSound;
         }
 
     }

@@ -24,15 +24,13 @@ namespace Assets.Scripts.Game.LevelData
         /// <returns>Loaded level data.</returns>
         public static LevelData LoadLevel(int levelNumber)
         {
-            string text = null;
             // Level numbers are zero-based but the files start at 1, so level 0 loads the
             // Resources path "LevelsXML/lt_1". Resources.Load takes the path without an extension.
             string path = string.Format(LocalLevelPathTemplate, levelNumber + 1);
             TextAsset info = Resources.Load<TextAsset>(path);
 
             // TextAsset.ToString returns the text of the asset.
-            text=info.ToString();
-            return ReadXmlAndCreateLevelData(text, levelNumber);
+            return ReadXmlAndCreateLevelData(info.ToString(), levelNumber);
         }
 
         /// <summary>

@@ -2,8 +2,6 @@ namespace Assets.Scripts.Game.Managers
 {
     using System.Collections.Generic;
 
-    using Assets.Scripts.Navigation;
-    using Assets.Scripts.Navigation.Scenes;
     using Assets.Scripts.Sound;
 
     using UnityEngine;
@@ -278,12 +276,7 @@ namespace Assets.Scripts.Game.Managers
         /// </summary>
         private void ChooseBackClip()
         {
-            AudioClip _musicClip = null;
-
-            SceneType _currentSceneName = NavigationService.CurrentSceneType;
-            _musicClip = null;
-
-            this.PlayBackClip(_musicClip);
+            this.PlayBackClip(null);
         }
 
         /// <summary>
@@ -312,19 +305,19 @@ namespace Assets.Scripts.Game.Managers
             {
                 // Paths are relative to Resources/Sounds. A failed load is cached as null and is
                 // not retried.
-                this._soundsStorage[soundPath] = Resources.Load<AudioClip>("Sounds/" + soundPath);
+                this._soundsStorage[soundPath] = Resources.Load<AudioClip>(SoundConstants.MusicPath + soundPath);
             }
 
-            AudioClip _clip = this._soundsStorage[soundPath];
+            AudioClip clip = this._soundsStorage[soundPath];
 
             // The bool test on a Unity object is false both for null and for a destroyed clip.
-            if (this.IsSoundOn && _clip)
+            if (this.IsSoundOn && clip)
             {
-                this._soundAudioSource.PlayOneShot(_clip);
+                this._soundAudioSource.PlayOneShot(clip);
             }
 
             // The clip is returned even when sound is off.
-            return _clip;
+            return clip;
         }
         
         /// <summary>

@@ -15,13 +15,11 @@ namespace Assets.Scripts.Map.Constants
         /// </summary>
         public static Texture LoadTextureAvatar(PlayerGenderType type)
         {
-            Texture texture = null;
             // Any value other than Male, including an out-of-range cast, gets the girl texture.
             // Resources.Load returns null for a missing asset.
-            texture = (type == PlayerGenderType.Male) ?
+            return (type == PlayerGenderType.Male) ?
                             Resources.Load<Texture>(TexturesPath + BoyTextureName) :
                             Resources.Load<Texture>(TexturesPath + GirlTextureName);
-            return texture;
         }
 
         /// <summary>
@@ -104,9 +102,8 @@ namespace Assets.Scripts.Map.Constants
         {
             // For example, 1920x1080 gives 1.78 / 0.75 ≈ 2.37, and 1080x1920 gives 0.5625 / 0.75 =
             // 0.75.
-            float aspect = (float)Screen.width / (float)Screen.height;
-            float scale = aspect / ScaleFactor;
-            return scale;
+            float aspect = (float)Screen.width / Screen.height;
+            return aspect / ScaleFactor;
         }
     }
 }

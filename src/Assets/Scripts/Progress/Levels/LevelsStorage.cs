@@ -106,10 +106,8 @@ namespace Assets.Scripts.Progress.Levels
             // Загружаем максимально возможный открытый уровень
             if (PlayerPrefs.HasKey("lnumber"))
             {
-                int openedLevel = PlayerPrefs.GetInt("lnumber");
-
                 // Если значение указанного ключа вышел за границы массива, то ставим максимальное значение ключа
-                MaxOpenedLevel = openedLevel;
+                MaxOpenedLevel = PlayerPrefs.GetInt("lnumber");
 
                 // A saved value past the last level is clamped to the last index. With 100 levels,
                 // a stored 100 becomes 99.

@@ -28,7 +28,7 @@ namespace Assets.Scripts.Server.FacebookImageCacheManager
 
         void LoadingExample()
         {
-            var texture = GetOrAddTextureForKey("100000000000001", true, (t) =>
+            GetOrAddTextureForKey("100000000000001", true, (t) =>
             {
                 updateAvatar(t);
             });
@@ -36,9 +36,6 @@ namespace Assets.Scripts.Server.FacebookImageCacheManager
 
         void updateAvatar(Texture texture)
         {
-
-            Texture nameImageText = Singleton<FacebookImageCacheManager>.Instance.GetTextureForKey("100000000000001");
-
             var image = GameObject.FindGameObjectWithTag("ScoreImage");
             var uiImage = NGUITools.AddWidget<UITexture>(image);
 

@@ -42,7 +42,7 @@ namespace Assets.Scripts.UI.LevelList
             _description.text = leveldata.Description;
             // OnClick reads the level back from this button's name through
             // HelperLevel.GetLevelNumber and adds 1.
-            _button.gameObject.name = "lt_" + leveldata.LevelNumber;
+            _button.gameObject.name = ConstLevel.LevelName + leveldata.LevelNumber;
             _players.text = leveldata.Players;
             _levelNumber = leveldata.CurrentLevelNumber;
             _type = leveldata.LevelType;
@@ -87,7 +87,7 @@ namespace Assets.Scripts.UI.LevelList
                 return;
 
             Singleton<LevelManager>.Instance.GetLevel(HelperLevel.GetLevelNumber(go.transform) + 1);
-            var popupLoadOut = UIManager.Instance.CreateNewUIElement<PopupLoadOut>(UiElementType.PopupLoadOut);
+            UIManager.Instance.CreateNewUIElement<PopupLoadOut>(UiElementType.PopupLoadOut);
         }
 
         public override void Unsubscribe()

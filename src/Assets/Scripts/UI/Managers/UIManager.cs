@@ -133,9 +133,7 @@ namespace Assets.Scripts.UI.Managers
             {
                 // Prefab path is "Prefabs/UI/" plus the name mapped to the type; a type with no
                 // mapped name throws KeyNotFoundException and yields null.
-                GameObject newTagetElementObj =
-                    UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/" + UiConstants.UiPrefabNames[type])) as GameObject;
-                return newTagetElementObj;
+                return UnityEngine.Object.Instantiate(Resources.Load(UiConstants.ElementsPrefabsPath + UiConstants.UiPrefabNames[type])) as GameObject;
             }
             catch (KeyNotFoundException)
             {

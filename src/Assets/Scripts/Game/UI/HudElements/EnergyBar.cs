@@ -41,8 +41,7 @@ namespace Assets.Scripts.Game.UI.HudElements
 
         public void UpdateView(int value)
         {
-            float newValue = (float)value / _maxEnergy;
-            _slider.value = newValue;
+            _slider.value = (float)value / _maxEnergy;
             _label.text = string.Format(_labelTextPattern, value, _maxEnergy);
         }
 

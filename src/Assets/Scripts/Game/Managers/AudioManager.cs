@@ -176,7 +176,7 @@ namespace Assets.Scripts.Game.Managers
         /// </summary>
         private void InitAudioClips()
         {
-            this.SoundMenu = Resources.Load<AudioClip>("Sounds/Menu/LQ Menu Music");
+            this.SoundMenu = Resources.Load<AudioClip>(SoundConstants.MusicPath + "Menu/LQ Menu Music");
         }
 
         /// <summary>

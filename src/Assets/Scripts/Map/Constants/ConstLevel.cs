@@ -205,16 +205,16 @@ namespace Assets.Scripts.Map.Constants
         /// </summary>
         protected static readonly IDictionary<TypeLevel, string> PathMaterials = new Dictionary<TypeLevel, string>
         {
-            {TypeLevel.Score, "Materials/Map/Levels/_icon_level_score"},
-            {TypeLevel.Dropping, "Materials/Map/Levels/_icon_level_dropping"},
-            {TypeLevel.Prison, "Materials/Map/Levels/_icon_level_prison"},
-            {TypeLevel.FreeDragons, "Materials/Map/Levels/_icon_level_freeing"},
-            {TypeLevel.FillBar, "Materials/Map/Levels/_icon_level_fill_bar"},
-            {TypeLevel.FeedDragonlings, "Materials/Map/Levels/_icon_level_feeding"},
-            {TypeLevel.Digging, "Materials/Map/Levels/_icon_level_digging"},
-            {TypeLevel.Flood, "Materials/Map/Levels/_icon_level_flood"},
-            {TypeLevel.Boss, "Materials/Map/Levels/_icon_level_boss"},
-            {TypeLevel.Locked, "Materials/Map/Levels/_icon_level_locked"},
+            {TypeLevel.Score, Path + "_icon_level_score"},
+            {TypeLevel.Dropping, Path + "_icon_level_dropping"},
+            {TypeLevel.Prison, Path + "_icon_level_prison"},
+            {TypeLevel.FreeDragons, Path + "_icon_level_freeing"},
+            {TypeLevel.FillBar, Path + "_icon_level_fill_bar"},
+            {TypeLevel.FeedDragonlings, Path + "_icon_level_feeding"},
+            {TypeLevel.Digging, Path + "_icon_level_digging"},
+            {TypeLevel.Flood, Path + "_icon_level_flood"},
+            {TypeLevel.Boss, Path + "_icon_level_boss"},
+            {TypeLevel.Locked, Path + "_icon_level_locked"},
         };
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace Assets.Scripts.Map.Constants
         /// </summary>
         protected static readonly IDictionary<TypeEffect, string> PathEffect = new Dictionary<TypeEffect, string>
         {
-            { TypeEffect.IconGlow, "Prefabs/Map/Icon_Glow" },
+            { TypeEffect.IconGlow, UIprefabsPath + "Icon_Glow" },
         };
 
         /// <summary>
@@ -287,8 +287,8 @@ namespace Assets.Scripts.Map.Constants
         /// </summary>
         protected static readonly IDictionary<MapObject, string> MapObjectName = new Dictionary<MapObject, string>
         {
-            {MapObject.UserAvatar, "Prefabs/Map/AvatarOffline" },
-            {MapObject.FriendAvatar, "Prefabs/Map/AvatarOnline"},
+            {MapObject.UserAvatar, UIprefabsPath + "AvatarOffline" },
+            {MapObject.FriendAvatar, UIprefabsPath + "AvatarOnline"},
         };
 
 

@@ -88,7 +88,6 @@ namespace Assets.Scripts.UI.Scroll
                 else if (Math.Abs(_panelUp) > _sizeNoScroll)
                 {
                     arrowUp.enabled = true;
-                    arrowDown.enabled = _panelDown <= _scrollDelta - _sizeNoScroll;
                 }
                 else
                 {
